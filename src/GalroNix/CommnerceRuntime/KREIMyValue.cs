@@ -1,0 +1,9 @@
+namespace GalroNix.CommnerceRuntime
+{
+    using Microsoft.Dynamics.Commerce.Runtime.DataModel;
+
+    public interface KREIMyValue
+    {
+        bool IsSigningRequired(AuditEvent auditEvent);
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Runtime.Serialization;
+using Microsoft.Dynamics.Commerce.Runtime;
+using Microsoft.Dynamics.Commerce.Runtime.Data;
+using Microsoft.Dynamics.Commerce.Runtime.DataModel;
+using Microsoft.Dynamics.Commerce.Runtime.DataServices.Messages;
+using Microsoft.Dynamics.Commerce.Runtime.Services.Messages;
+using SystemAnnotations = System.ComponentModel.DataAnnotations;
+using DataAnnotations = System.ComponentModel.DataAnnotations.Schema;
+
+
+namespace GalroNix.CommnerceRuntime
+{
+    /// <summary>
+    /// Represents an instance of the WELVEVIKReceiptTitle entity.
+    /// </summary>
+    public class WELVEVIKReceiptTitle : CommerceEntity
+    {
+        /// <summary>
+        /// Column names used as keys into the entity's property bag. They must match the Column
+        /// attributes below, or reads and writes hit different keys.
+        /// </summary>
+        private const string TransactionIdColumn = "TransactionId";
+        private const string IsPrintColumn = "IsPrint";
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WELVEVIKReceiptTitle"/> class.
+        /// </summary>
+        public WELVEVIKReceiptTitle()
+            : base(entityName: "WELVEVIKReceiptTitle")// Match with name of the Data Entity
+        {
+        }
+
+        /// <summary>
+        /// Gets or sets the transaction ID.
+        /// </summary>
+        [SystemAnnotations.Key]
+        [DataAnnotations.Column("TransactionId")]
+        [DataMember]
+        public string transactionid
+        {
+            get { return (string)this[TransactionIdColumn]; }
+            set { this[TransactionIdColumn] = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the print flag.
+        /// </summary>
+        [DataAnnotations.Column("IsPrint")]
+        [DataMember]
+        public int isprint
+        {
+            // Convert.ToInt32 turns the empty string stored for zero back into an exception, not
+            // 0. So a value set to 0 cannot be read back through this getter.
+            get { return Convert.ToInt32(this[IsPrintColumn]); }
+            set
+            {
+                // A zero print flag is stored as an empty string, not as 0.
+                if (value == 0)
+                {
+                    this[IsPrintColumn] = "";
+                } else
+                {
+                    this[IsPrintColumn] = value;
+                }
+                    
+            }
+        }
+    }
+}

@@ -1,0 +1,205 @@
+using System;
+using System.Runtime.Serialization;
+using Microsoft.Dynamics.Commerce.Runtime;
+using Microsoft.Dynamics.Commerce.Runtime.ComponentModel.DataAnnotations;
+using Microsoft.Dynamics.Commerce.Runtime.DataModel;
+using Microsoft.Dynamics.Commerce.Runtime.DataServices.Messages;
+using Microsoft.Dynamics.Commerce.Runtime.Services.Messages;
+using SystemAnnotations = System.ComponentModel.DataAnnotations;
+
+namespace GalroNix.CommnerceRuntime
+{
+    /// <summary>
+    /// Represents the welveVikRetailSalesTransaction entity.
+    /// </summary>
+    public class WELVEVIKRetailSalesTransactionEntity : CommerceEntity
+    {
+        /// <summary>
+        /// Property-bag keys. Their casing must match the Column attributes, since the indexer
+        /// looks up the exact key.
+        /// </summary>
+        private const string IdMemberColumn = "IDMEMBER";
+        private const string TransactionIdColumn = "transactionId";
+        private const string LineNumColumn = "lineNum";
+        private const string barcodeColumn = "barcode";
+        private const string ItemNumberColumn = "itemNumber";
+        private const string ProductNameColumn = "productName";
+        private const string TransDateColumn = "transDate";
+        private const string TransTimeColumn = "transTime";
+
+        /// <summary>
+        ///     Initializes a new instance of the <see cref="WELVEVIKRetailSalesTransactionEntity" /> class.
+        /// </summary>
+        public WELVEVIKRetailSalesTransactionEntity()
+            : base("WELVEVIKRetailSalesTransaction")
+        {
+        }
+
+        /// <summary>
+        ///     Gets or sets internal member ID.
+        /// </summary>
+        [SystemAnnotations.Key]
+        [DataMember]
+        [Column("IDMEMBER")]
+        public long IDMember { get; set; }
+
+        /// <summary>
+        ///     Gets or sets transaction ID.
+        /// </summary>
+        [DataMember]
+        [Column("transactionId")]
+        public string TransactionId
+        {
+            get { return (string)this[TransactionIdColumn]; }
+            set
+            {
+                // Null is stored as an empty string, so the getter returns "" rather than null
+                // once a value has been set.
+                if (value == null)
+                {
+                    this[TransactionIdColumn] = "";
+                }
+                else
+                {
+                    this[TransactionIdColumn] = value; 
+                }
+                
+            }
+        }
+
+        /// <summary>
+        ///     Gets or sets Line Number.
+        /// </summary>
+        [DataMember]
+        [Column("lineNum")]
+        public int LineNum
+        {
+            get { return Convert.ToInt32(this[LineNumColumn]); }
+            set {
+                // Zero is stored as an empty string. Convert.ToInt32("") throws, so reading
+                // LineNum after setting 0 fails.
+                if (value == 0)
+                {
+                    this[LineNumColumn] = "";
+                }
+                else
+                {
+                    this[LineNumColumn] = value;
+                }
+            }
+        }
+
+        /// <summary>
+        ///   Gets or sets barcode.
+        /// </summary>
+        [DataMember]
+        [Column("barcode")]
+        public string barcode
+        {
+            get { return (string)this[barcodeColumn]; }
+            set
+            {
+                if (value == null)
+                {
+                    this[barcodeColumn] = "";
+                }
+                else
+                {
+                    this[barcodeColumn] = value;
+                }
+            }
+        }
+
+        /// <summary>
+        ///     Gets or sets Item Number.
+        /// </summary>
+        [DataMember]
+        [Column("itemNumber")]
+        public string ItemNumber
+        {
+            get { return (string)this[ItemNumberColumn]; }
+            set {
+                if (value == null)
+                {
+                    this[ItemNumberColumn] = "";
+                }
+                else
+                {
+                    this[ItemNumberColumn] = value;
+                }
+            }
+        }
+
+        /// <summary>
+        ///     Gets or sets Product Name.
+        /// </summary>
+        [DataMember]
+        [Column("productName")]
+        public string ProductName
+        {
+            get { return (string)this[ProductNameColumn]; }
+            set {
+                if (value == null)
+                {
+                    this[ProductNameColumn] = "";
+                }
+                else
+                {
+                    this[ProductNameColumn] = value;
+                }
+            }
+        }
+
+        /// <summary>
+        ///     Gets or sets Transaction date.
+        /// </summary>
+        [DataMember]
+        [Column("transDate")]
+        public DateTime TransDate
+        {
+            // Convert.ToDateTime returns DateTime.MinValue for a null value, so an unset date
+            // reads as MinValue.
+            get { return Convert.ToDateTime( this[TransDateColumn]); }
+            set {
+                this[TransDateColumn] = value;
+            }
+        }
+
+        /// <summary>
+        ///     Gets or sets transaction time.
+        /// </summary>
+        [DataMember]
+        [Column("transTime")]
+        public string TransTime
+        {
+            get
+            {
+                // The stored value is read as minutes since midnight. A string assigned through
+                // the setter must be numeric, or this conversion throws.
+                int trantime = Convert.ToInt32(this[TransTimeColumn]);
+
+                // Example: 605 minutes gives hour 10 and minute 5, formatted "10:5". The minute is
+                // not zero-padded, and counts of 1440 or more wrap past 24 hours into days, which
+                // are dropped.
+                int hour1 = TimeSpan.FromMinutes(trantime).Hours;
+                int second1 = TimeSpan.FromMinutes(trantime).Minutes;
+
+                string timestring = string.Format("{0}:{1}", hour1, second1);
+
+                return timestring;
+
+            }
+            set {
+                // Null is stored as "", and Convert.ToInt32("") then throws on the next read.
+                if (value == null)
+                {
+                    this[TransTimeColumn] = "";
+                }
+                else
+                {
+                    this[TransTimeColumn] = value;
+                }
+            }
+        }
+    }
+}

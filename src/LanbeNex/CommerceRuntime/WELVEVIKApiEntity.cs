@@ -1,0 +1,93 @@
+using System;
+using System.Runtime.Serialization;
+using Microsoft.Dynamics.Commerce.Runtime;
+using Microsoft.Dynamics.Commerce.Runtime.Data;
+using Microsoft.Dynamics.Commerce.Runtime.DataModel;
+using Microsoft.Dynamics.Commerce.Runtime.DataServices.Messages;
+using Microsoft.Dynamics.Commerce.Runtime.Services.Messages;
+using SystemAnnotations = System.ComponentModel.DataAnnotations;
+using DataAnnotations = System.ComponentModel.DataAnnotations.Schema;
+
+
+namespace LanbeNex.CommerceRuntime
+{
+    /// <summary>
+    /// Represents an instance of the WELVEVIKApi child entity.
+    /// </summary>
+    public class WELVEVIKApiEntity : CommerceEntity
+    {
+        /// <summary>
+        /// Keys into the property bag. They must match the Column attributes on the properties
+        /// below.
+        /// </summary>
+        private const string IDColumn = "ID";
+        private const string TRANSACTIONIDColumn = "TRANSACTIONID";
+        private const string MYVALUEIDColumn = "MYVALUEID";
+        private const string POINTColumn = "POINT";
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WELVEVIKApiEntity"/> class.
+        /// </summary>
+        public WELVEVIKApiEntity()
+            : base(entityName: "WELVEVIKApi")// Match with name of the Data Entity
+        {
+        }
+
+        /// <summary>
+        /// Gets or sets the Id
+        /// </summary>
+        [SystemAnnotations.Key]
+        [DataAnnotations.Column("ID")]
+        [DataMember]
+        public string ID
+        {
+            get { return (string)this[IDColumn]; }
+            set { this[IDColumn] = value; }
+        }
+
+        /// <summary>
+        ///  Gets or sets the TRANSACTIONID
+        /// </summary>
+        [DataAnnotations.Column("TRANSACTIONID")]
+        [DataMember]
+        public string TRANSACTIONID
+        {
+            get { return (string)this[TRANSACTIONIDColumn]; }
+            set { this[TRANSACTIONIDColumn] = value; }
+        }
+
+        /// <summary>
+        ///  Gets or sets the MYVALUEID
+        /// </summary>
+        [DataAnnotations.Column("MYVALUEID")]
+        [DataMember]
+        public string MYVALUEID
+        {
+            get { return (string)this[MYVALUEIDColumn]; }
+            set { this[MYVALUEIDColumn] = value; }
+        }
+
+        /// <summary>
+        ///  Gets or sets the POINT
+        /// </summary>
+        [DataAnnotations.Column("POINT")]
+        [DataMember]
+        public int POINT
+        {
+            // Convert.ToInt32 on the "" stored for zero throws, so a POINT of 0 cannot be read
+            // back.
+            get { return Convert.ToInt32(this[POINTColumn]); }
+            set {
+                // Zero points are stored as an empty string.
+                if (value == 0)
+                {
+                    this[POINTColumn] = "";
+                }
+                else
+                {
+                    this[POINTColumn] = value;
+                }
+            }
+        }
+    }
+}

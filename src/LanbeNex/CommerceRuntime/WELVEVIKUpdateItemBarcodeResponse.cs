@@ -1,0 +1,28 @@
+using System.Runtime.Serialization;
+using Microsoft.Dynamics.Commerce.Runtime.DataModel;
+using Microsoft.Dynamics.Commerce.Runtime.Messages;
+
+namespace LanbeNex.CommerceRuntime
+{
+    /// <summary>
+    /// The response for update barcode.
+    /// </summary>
+    public class WELVEVIKUpdateItemBarcodeResponse : Response
+    {
+        /// <summary>
+        /// Get step request.
+        /// </summary>
+        /// <param name="mssgret">mssge</param>
+        public WELVEVIKUpdateItemBarcodeResponse(string mssgret)
+        {
+            mssge = mssgret;
+        }
+
+        /// <summary>
+        /// hasil response.
+        /// </summary>
+        /// <returns></returns>
+        [DataMember]
+        public string mssge { get; private set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace LanbeNex.CommerceRuntime
+{   
+    using System.Runtime.Serialization;
+    using Microsoft.Dynamics.Commerce.Runtime.Messages;
+
+    [DataContract]
+    public sealed class WELVEVIKVoucherCancelRequest : Request
+    {
+        public WELVEVIKVoucherCancelRequest(string voucherIdData)
+        {
+            this.voucherIdData = voucherIdData; 
+        }
+
+        [DataMember]
+        public string voucherIdData { get; private set; }
+    }
+}

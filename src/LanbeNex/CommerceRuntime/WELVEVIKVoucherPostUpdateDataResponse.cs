@@ -1,0 +1,17 @@
+namespace LanbeNex.CommerceRuntime
+{   
+    using System.Runtime.Serialization;
+    using Microsoft.Dynamics.Commerce.Runtime.Messages;
+
+    [DataContract]
+    public sealed class WELVEVIKVoucherPostUpdateDataResponse : Response
+    {
+        public WELVEVIKVoucherPostUpdateDataResponse(WELVEVIKVoucherEntity voucherUpdateDataEntity)
+        {
+            VoucherUpdateDataEntity = voucherUpdateDataEntity;
+        }
+
+        [DataMember]
+        public WELVEVIKVoucherEntity VoucherUpdateDataEntity { get; private set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+
+namespace SystemAnnotations
+{
+    class KeyAttribute : Attribute
+    {
+    }
+}
