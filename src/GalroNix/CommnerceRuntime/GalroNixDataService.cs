@@ -70,7 +70,6 @@ namespace GalroNix.CommnerceRuntime
                     typeof(GalroNixCheckCustomerRequest),
                     typeof(GalroNixGetDownPaymentCustOrderRequest),
                     typeof(GalroNixSearchCustByMyValueIdRequest),
-                    typeof(GetSalesTransactionCustomReceiptFieldServiceRequest),
                     typeof(GalroNixInsertPointRequest)
 
                 };
@@ -725,7 +724,7 @@ namespace GalroNix.CommnerceRuntime
 
             /// Insert Point to trans
             InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest(
-                "WELVEVIKInsertMyvaluePoint", new[] { request.TransId, request.ValueID, myValue.Point }
+                "WELVEVIKInsertMyvaluePoint", new object[] { request.TransId, request.ValueID, myValue.Point }
                 );
 
 

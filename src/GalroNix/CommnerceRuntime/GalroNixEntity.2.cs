@@ -9,7 +9,7 @@ namespace GalroNix.CommnerceRuntime
     /// <summary>
     /// Loyalty member entity.
     /// </summary>
-    public class GalroNixEntity : CommerceEntity
+    public partial class GalroNixEntity : CommerceEntity
     {
         #region Member Variables
         /// <summary>

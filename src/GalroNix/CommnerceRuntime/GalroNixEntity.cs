@@ -9,27 +9,12 @@ namespace GalroNix.CommnerceRuntime
     /// <summary>
     /// Contact Entity Table
     /// </summary>
-    public class GalroNixEntity : CommerceEntity
+    public partial class GalroNixEntity : CommerceEntity
     {
-        private const string IdMemberColumn = "IDMEMBER";
         private const string AccountIdColumn = "ACCOUNTNUM";
         private const string BirthdateColumn = "BIRTHDATE";
         private const string RetailGroupColumn = "RETAILGROUP";
         private const string RECVERSIONColumn = "RECVERSION";
-
-        public GalroNixEntity()
-           : base("GalroNixView")  // table name, or if custom entity, then the view name 
-        {
-        }
-        
-        [Key]
-        [DataMember]
-        [Column(IdMemberColumn)]
-        public string IDMember
-        {
-            get;
-            set;
-        }
 
 
         /// <summary>

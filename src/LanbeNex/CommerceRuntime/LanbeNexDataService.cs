@@ -10,7 +10,6 @@ namespace LanbeNex.CommerceRuntime
     using Microsoft.Dynamics.Commerce.Runtime.Messages;
     using Microsoft.Dynamics.Commerce.Runtime.RealtimeServices.Messages;
     using Microsoft.Dynamics.Commerce.Runtime.Services.Messages;
-    using DataModel.RetailExtensionDataModel;
 
     /// <summary>
     /// Request handler to process the voucher requests.

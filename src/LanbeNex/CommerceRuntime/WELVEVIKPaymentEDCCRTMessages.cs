@@ -1,6 +1,7 @@
 namespace LanbeNex.CommerceRuntime
 {
     using System.Runtime.Serialization;
+    using Microsoft.Dynamics.Commerce.Runtime;
     using Microsoft.Dynamics.Commerce.Runtime.DataModel;
     using Microsoft.Dynamics.Commerce.Runtime.Messages;
 

@@ -11,7 +11,7 @@ namespace SybeVo.CommerceRuntime
     /// Row with a long IDMEMBER key and an EVENTID column. Its constructor passes no table or view
     /// name to the base class.
     /// </summary>
-    public class SybeVoEntity : CommerceEntity 
+    public partial class SybeVoEntity : CommerceEntity 
     {
         private const string IdMemberColumn = "IDMEMBER";
         private const string EventIdColumn = "EVENTID";
@@ -59,7 +59,7 @@ namespace SybeVo.CommerceRuntime
     /// <summary>
     /// class for header
     /// </summary>
-    public class SybeVoHeaderEntity : CommerceEntity
+    public partial class SybeVoHeaderEntity : CommerceEntity
     {
         private const string EventIdColumn = "EVENTID";
         private const string EventNameColumn = "EVENTNAME";

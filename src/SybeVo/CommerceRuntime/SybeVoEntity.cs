@@ -6,11 +6,9 @@ namespace SybeVo.CommerceRuntime
     using Microsoft.Dynamics.Commerce.Runtime.DataModel;
     using Microsoft.Dynamics.Commerce.Runtime.ComponentModel.DataAnnotations;
 
-    public class SybeVoEntity : CommerceEntity
+    public partial class SybeVoEntity : CommerceEntity
     {
-        private const string IdMemberColumn = "IDMEMBER";
         private const string RecIdMemberColumn = "RECID";
-        private const string EventIdColumn = "EVENTID";
         private const string RetailChannelIdColumn = "RETAILCHANNELID";
         private const string ItemIdColumn = "ITEMID";
         private const string InfoCodeColumn = "INFOCODE";
@@ -19,22 +17,6 @@ namespace SybeVo.CommerceRuntime
             : base("SybeVoDetailProducts")
         {
         }
-
-        [Key]
-        [DataMember]
-        [Column("IDMEMBER")]
-        public long IDMember
-        {
-            get
-            {
-                return (long)this[IdMemberColumn];
-            }
-            set
-            {
-                this[IdMemberColumn] = value;
-            }
-        }
-
 
         [DataMember]
         [Column("RECID")]
@@ -53,27 +35,6 @@ namespace SybeVo.CommerceRuntime
                 else
                 {
                     this[RecIdMemberColumn] = value;
-                }
-            }
-        }
-
-        [DataMember]
-        [Column("EVENTID")]
-        public string EventId
-        {
-            get
-            {
-                return (string)this[EventIdColumn];
-            }
-            set
-            {
-                if (value == null)
-                {
-                    this[EventIdColumn] = "";
-                }
-                else
-                {
-                    this[EventIdColumn] = value;
                 }
             }
         }
