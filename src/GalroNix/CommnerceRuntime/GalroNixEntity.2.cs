@@ -26,7 +26,7 @@ namespace GalroNix.CommnerceRuntime
         private const string PhoneColumn = "PHONE";
         private const string AddressColumn = "ADDRESS";
         private const string ReferenceNoColumn = "REFERENCENO";
-        private const string TransIdColumn = "TRANSID";
+        private const string TransIdColumn = "TRANSACTIONID";
         private const string OutletIdColumn = "OUTLETID";
         private const string PointColumn = "POINT";
         private const string AmountColumn = "AMOUNT";

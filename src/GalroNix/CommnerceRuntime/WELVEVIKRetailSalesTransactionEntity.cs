@@ -22,7 +22,7 @@ namespace GalroNix.CommnerceRuntime
         private const string TransactionIdColumn = "transactionId";
         private const string LineNumColumn = "lineNum";
         private const string barcodeColumn = "barcode";
-        private const string ItemNumberColumn = "itemNumber";
+        private const string ItemNumberColumn = "itemId";
         private const string ProductNameColumn = "productName";
         private const string TransDateColumn = "transDate";
         private const string TransTimeColumn = "transTime";
@@ -114,7 +114,7 @@ namespace GalroNix.CommnerceRuntime
         ///     Gets or sets Item Number.
         /// </summary>
         [DataMember]
-        [Column("itemNumber")]
+        [Column("itemId")]
         public string ItemNumber
         {
             get { return (string)this[ItemNumberColumn]; }

@@ -27,10 +27,9 @@ namespace SybeVo.CommerceRuntime
             get
             {
                 // The runtime routes requests to this handler using this list.
-                // SybeVoGetPriceRequest is not listed, even though Execute has a case for it.
                 return new[]
                 {
-                    typeof(SybeVoRequest),typeof(SybeVoTransactionInsertRequest)
+                    typeof(SybeVoRequest),typeof(SybeVoTransactionInsertRequest),typeof(SybeVoGetPriceRequest)
                 };
             }
         }
