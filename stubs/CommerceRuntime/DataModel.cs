@@ -285,6 +285,18 @@ namespace Microsoft.Dynamics.Commerce.Runtime.DataModel
             : base("Cart")
         {
         }
+
+        public string Id
+        {
+            get { return (string)this["Id"]; }
+            set { this["Id"] = value; }
+        }
+
+        public string Comment
+        {
+            get { return (string)this["Comment"]; }
+            set { this["Comment"] = value; }
+        }
     }
 
     public class CustomerOrder : CommerceEntity

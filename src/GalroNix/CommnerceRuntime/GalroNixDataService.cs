@@ -70,7 +70,9 @@ namespace GalroNix.CommnerceRuntime
                     typeof(GalroNixCheckCustomerRequest),
                     typeof(GalroNixGetDownPaymentCustOrderRequest),
                     typeof(GalroNixSearchCustByMyValueIdRequest),
-                    typeof(GalroNixInsertPointRequest)
+                    typeof(GalroNixInsertPointRequest),
+                    typeof(GalroNixPopulateDataEarningPointRequest),
+                    typeof(GalroNixUpdateCartRequest)
 
                 };
             }
@@ -131,6 +133,20 @@ namespace GalroNix.CommnerceRuntime
             if (reqType == typeof(GalroNixSearchCustByMyValueIdRequest))
             {
                 return await this.CheckCustByMyvalueId((GalroNixSearchCustByMyValueIdRequest)request).ConfigureAwait(false);
+            }
+            if (reqType == typeof(GalroNixInsertPointRequest))
+            {
+                var insertPointRequest = (GalroNixInsertPointRequest)request;
+                await this.insertMyValuePoint(insertPointRequest, insertPointRequest.TransId, insertPointRequest.ValueID, insertPointRequest.Point).ConfigureAwait(false);
+                return new GalroNixInsertPointResponse(insertPointRequest.TransId);
+            }
+            if (reqType == typeof(GalroNixPopulateDataEarningPointRequest))
+            {
+                return await this.PopulateEarningPointMyValueData((GalroNixPopulateDataEarningPointRequest)request);
+            }
+            if (reqType == typeof(GalroNixUpdateCartRequest))
+            {
+                return await this.UpdateCartMyValue((GalroNixUpdateCartRequest)request);
             }
             if (reqType == typeof(GetSalesTransactionCustomReceiptFieldServiceRequest))
             {
@@ -1060,7 +1076,7 @@ namespace GalroNix.CommnerceRuntime
                 }
                 else
                 {
-                    myValue = await PostToMyValue(myvalueSetup, bodyJson, "POST", request.AdjustmentType);
+                    myValue = await PostToMyValue(myvalueSetup, bodyJson, "POST", "Earn");
                 }
                 myValue.Refference = request.ReferenceNo;
 
@@ -1140,28 +1156,74 @@ namespace GalroNix.CommnerceRuntime
         {
             ThrowIf.Null(request, "request");
             ThrowIf.Null(request.ValueID, "ValueID");
+            GalroNixEntity myValue = await this.QueueMyValueTrans(request, request.TransId, request.Amount, request.OutletID, request.ReferenceNo,
+                request.ValueID, request.AccountNum, request.AdjustedReferenceNo, request.AdjustmentType);
+            return new GalroNixReturnPointResponse(myValue);
+        }
+
+        /// <summary>
+        /// Populate data EarningPoint
+        /// </summary>
+        /// <param name="request">Request Message</param>
+        /// <returns>response</returns>
+        private async Task<Response> PopulateEarningPointMyValueData(GalroNixPopulateDataEarningPointRequest request)
+        {
+            ThrowIf.Null(request, "request");
+            ThrowIf.Null(request.ValueID, "ValueID");
+            GalroNixEntity myValue = await this.QueueMyValueTrans(request, request.TransId, request.Amount, request.OutletID, request.ReferenceNo,
+                request.ValueID, request.AccountNum, "", "");
+            return new GalroNixPopulateDataEarningPointResponse(myValue);
+        }
+
+        /// <summary>
+        /// Queues a point transaction for the head office through [ext].GALRONIXTRANSINSERT.
+        /// </summary>
+        private async Task<GalroNixEntity> QueueMyValueTrans(Request request, string transId, string amount, string outletID, string referenceNo,
+            string valueID, string accountNum, string adjustedReferenceNo, string adjustmentType)
+        {
             GalroNixEntity myValue = new GalroNixEntity();
             using (DatabaseContext databaseContext = new DatabaseContext(request.RequestContext))
             {
                 ParameterSet parameters = new ParameterSet();
-                parameters["@amount"] = Convert.ToInt32(request.Amount);
+                parameters["@amount"] = Convert.ToInt32(amount);
                 parameters["@exchangeRate"] = 0;
-                parameters["@outletID"] = request.OutletID;
-                parameters["@referenceNo"] = request.ReferenceNo;
-                parameters["@valueID"] = request.ValueID;
-                parameters["@accountNum"] = request.AccountNum;
+                parameters["@outletID"] = outletID;
+                parameters["@referenceNo"] = referenceNo;
+                parameters["@valueID"] = valueID;
+                parameters["@accountNum"] = accountNum;
                 parameters["@clientID"] = "y";
                 parameters["@sign"] = "y";
-                parameters["@TransId"] = request.TransId;
-                parameters["@adjustedReferenceNo"] = request.AdjustedReferenceNo;
-                parameters["@adjustmentType"] = request.AdjustmentType;
+                parameters["@TransId"] = transId;
+                parameters["@adjustedReferenceNo"] = adjustedReferenceNo;
+                parameters["@adjustmentType"] = adjustmentType;
                 parameters["@dataAreaId"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
                 int result = await databaseContext.ExecuteStoredProcedureNonQueryAsync(
                         "[ext].GALRONIXTRANSINSERT", parameters).ConfigureAwait(false);
 
                 myValue.Error = "";
             }
-            return new GalroNixPopulateDataEarningPointResponse(myValue);
+            return myValue;
+        }
+
+        /// <summary>
+        /// Stores the cart's MyValue member id (its comment) against the cart id.
+        /// </summary>
+        /// <param name="request">Request Message</param>
+        /// <returns>response</returns>
+        private async Task<Response> UpdateCartMyValue(GalroNixUpdateCartRequest request)
+        {
+            ThrowIf.Null(request.Cart, "Cart");
+            using (DatabaseContext databaseContext = new DatabaseContext(request.RequestContext))
+            {
+                ParameterSet parameters = new ParameterSet();
+                parameters["@transId"] = request.Cart.Id;
+                parameters["@ValueId"] = request.Cart.Comment;
+                parameters["@Point"] = 0;
+
+                await databaseContext.ExecuteStoredProcedureNonQueryAsync(
+                        "[ext].KREINSERTRETAILTRANSTABLE", parameters).ConfigureAwait(false);
+            }
+            return new GalroNixUpdateCartResponse(true);
         }
 
         /// <summary>
@@ -1275,8 +1337,7 @@ namespace GalroNix.CommnerceRuntime
                 string url;
                 // The URL is chosen by func. "Earn" uses the earning URL and "RETURN_EARN" uses
                 // the return URL. Any other value, including the empty default, uses the
-                // create-member URL, so the earn path with another adjustment type posts to the
-                // create URL.
+                // create-member URL.
                 if (func == "Earn")
                 {
                     url = setupContract.MyValueURLEarningPoint;
