@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using Microsoft.Dynamics.Commerce.Runtime;
 using Microsoft.Dynamics.Commerce.Runtime.Data;
 using Microsoft.Dynamics.Commerce.Runtime.DataModel;
@@ -12,9 +15,32 @@ namespace LanbeNex.CommerceRuntime
     /// Sets every active sales line's tax group from the store warehouse's default customer sales
     /// tax group.
     /// </summary>
-    class KREFTZService
+    class KREFTZService : IRequestHandlerAsync
     {
-       
+        /// <summary>
+        /// Gets the collection of supported request types by this handler.
+        /// </summary>
+        public IEnumerable<Type> SupportedRequestTypes
+        {
+            get { return new[] { typeof(CalculateTaxServiceRequest) }; }
+        }
+
+        /// <summary>
+        /// Applies the warehouse's tax group to the request's transaction: CalculateNewTax when the
+        /// warehouse's default sales tax group flag is set, CalculateTax when it is not.
+        /// </summary>
+        /// <param name="request">The request.</param>
+        /// <returns>The transaction.</returns>
+        public Task<Response> Execute(Request request)
+        {
+            var taxRequest = (CalculateTaxServiceRequest)ThrowIf.Null(request, "request");
+            WELVEVIKInventlocationEntity inventlocation = getCommerceParameters(taxRequest);
+            SalesTransaction transaction = inventlocation.WELVEVIKIsDefaultSalesTaxGroup != 0
+                ? CalculateNewTax(taxRequest.RequestContext, taxRequest.Transaction, inventlocation)
+                : CalculateTax(taxRequest.RequestContext, taxRequest.Transaction, inventlocation);
+            return Task.FromResult<Response>(new CalculateTaxServiceResponse(transaction));
+        }
+
         /// <summary>
         /// Reads the EXT.KREINVENTLOCATION row for the device's warehouse; with no row a default
         /// entity is returned, so tax group codes may be empty.

@@ -23,8 +23,8 @@ namespace LanbeNex.CommerceRuntime
         {
             get
             {
-                // Four voucher requests are handled here: check, reserve, post and cancel.
-                return new[] { typeof(WELVEVIKVoucherEntityDataRequest), typeof(WELVEVIKVoucherUpdateEntityDataRequest), typeof(WELVEVIKVoucherPostUpdateDataRequest), typeof(WELVEVIKVoucherCancelRequest) };
+                // Five voucher requests are handled here: check, reserve, post, cancel and change-back removal.
+                return new[] { typeof(WELVEVIKVoucherEntityDataRequest), typeof(WELVEVIKVoucherUpdateEntityDataRequest), typeof(WELVEVIKVoucherPostUpdateDataRequest), typeof(WELVEVIKVoucherCancelRequest), typeof(WELVEVIKVoucherRemoveChangeBackRequest) };
             }
         }
 
@@ -58,6 +58,10 @@ namespace LanbeNex.CommerceRuntime
             {
                 return await this.VoucherCancel((WELVEVIKVoucherCancelRequest)request);
             }
+            else if (reqType == typeof(WELVEVIKVoucherRemoveChangeBackRequest))
+            {
+                return await this.RemoveChangeBack((WELVEVIKVoucherRemoveChangeBackRequest)request);
+            }
             string message = string.Format(CultureInfo.InvariantCulture, "Request '{0}' is not supported.", reqType);
             throw new NotSupportedException(message);
         }
@@ -79,6 +83,22 @@ namespace LanbeNex.CommerceRuntime
             var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
 
             return new WELVEVIKVoucherCancelDataResponse(request.voucherIdData);
+        }
+
+        /// <summary>
+        /// Removes the change given back on a tender line at the head office.
+        /// </summary>
+        /// <param name="request">The request.</param>
+        /// <returns>The transaction id.</returns>
+        private async Task<Response> RemoveChangeBack(WELVEVIKVoucherRemoveChangeBackRequest request)
+        {
+            ThrowIf.Null(request, "request");
+            ThrowIf.Null(request.transactionId, "transactionId");
+
+            var extensionRequest = new InvokeExtensionMethodRealtimeRequest("removeChangeBack", request.transactionId, request.lineNum, request.tenderType);
+            var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
+
+            return new WELVEVIKVoucherRemoveChangeBackResponse(request.transactionId);
         }
 
         /// <summary>
