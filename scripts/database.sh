@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
 # Installs PostgreSQL when missing, starts it on 127.0.0.1 and makes a fresh database with the host's ax tables
 # (stubs/ChannelDatabase) and the project's ext schema (src/ChannelDatabase) loaded.
-# Usage: scripts/database.sh DBNAME; prints the connection string.
+# Usage: scripts/database.sh DBNAME [FILE.sql ...]: the files are loaded after the schema; prints the connection string.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 db=${1:?database name}
+shift
 port=${BACKEND_PGPORT:-55432}
 data=${BACKEND_PGDATA:-/tmp/backend-pgdata}
 if ! ls /usr/lib/postgresql/*/bin/initdb >/dev/null 2>&1; then
@@ -21,7 +22,7 @@ if ! "$bin/pg_isready" -q -h 127.0.0.1 -p "$port"; then
 fi
 psql() { "$bin/psql" -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -p "$port" -U postgres "$@"; }
 psql -d postgres -c "DROP DATABASE IF EXISTS $db WITH (FORCE)" -c "CREATE DATABASE $db" >&2
-for file in "$root"/stubs/ChannelDatabase/*.sql "$root"/src/ChannelDatabase/*.sql; do
+for file in "$root"/stubs/ChannelDatabase/*.sql "$root"/src/ChannelDatabase/*.sql "$@"; do
     [ -f "$file" ] && psql -d "$db" -f "$file" >&2
 done
 echo "Host=127.0.0.1;Port=$port;Username=postgres;Database=$db"
