@@ -8,8 +8,7 @@ using System.Runtime.Serialization;
 namespace SybeVo.CommerceRuntime
 {
     /// <summary>
-    /// Row with a long IDMEMBER key and an EVENTID column. Its constructor passes no table or view
-    /// name to the base class.
+    /// Row with a long IDMEMBER key and an EVENTID column.
     /// </summary>
     public partial class SybeVoEntity : CommerceEntity 
     {
