@@ -72,6 +72,9 @@ namespace BackEnd.Tests
             Assert.Equal("Please check your connection.", offline.Error);
             Assert.Equal("0", notSetUp.Id);
             Assert.StartsWith("Please setup my value setup", notSetUp.Error);
+            Database.Execute("UPDATE ext.GalroNixSetup SET MyValueClientSecret = 'secret', MyValueURLGetUser = 'http://127.0.0.1:1/users?filterType={0}&value={1}&clientID={2}&sign={3}'");
+            var unreachable = await this.controller.SearchMyValue(Runtime.Context(), "sari@example.com", "email");
+            Assert.NotEmpty(unreachable.Error);
         }
 
         [Fact]
@@ -109,6 +112,10 @@ namespace BackEnd.Tests
             Assert.StartsWith("MV", made.MyValue);
             Assert.Equal("Email BUDI@example.com is already registered.", refused.Error);
             Assert.Equal(new[] { "update C001 " + made.MyValue, "delete C002 " }, calls);
+            Database.Execute("UPDATE ext.GalroNixSetup SET MyValueURLCreateMyValue = 'http://127.0.0.1:1/members'");
+            var unreachable = await this.controller.CreateMyValue(context, "C003", "tono@example.com", "Tono", "0814", "", "");
+            Assert.NotEmpty(unreachable.Error);
+            Assert.Equal("delete C003 ", calls.Last());
         }
 
         [Fact]
@@ -160,7 +167,7 @@ namespace BackEnd.Tests
         [Fact]
         public async Task EarningPointMyValueQueuesTheEarnOffline()
         {
-            var answer = await this.controller.EarningPointMyValue(Runtime.Context(online: false), "TX1", "150000", "1", "OUT1", "REF1", "MV1", "C001");
+            var answer = await this.controller.EarningPointMyValue(Runtime.Context(online: false), "TX1", "150000.5", "1", "OUT1", "REF1", "MV1", "C001");
 
             Assert.Equal("connection offline", answer.Error);
             Assert.Equal(new object[] { 150000, "OUT1", "REF1", "MV1", "C001", "TX1", "y", "y", "dat" }, Assert.Single(this.QueuedTransactions()));
@@ -179,6 +186,13 @@ namespace BackEnd.Tests
             Assert.Equal("MV1", earn.ValueId);
             Assert.Equal(150000, earn.Amount);
             Assert.Equal("REF1", earn.Refference);
+            for (int i = 2; i <= 11; i++)
+            {
+                await this.controller.PopulateEarningPointMyValue(Runtime.Context(), "TX" + i, "150000", "1", "OUT1", "REF" + i, "MV1", "C001");
+            }
+
+            Assert.Equal(11, (await this.controller.GetAllMyValue(Runtime.Context())).Results.Count);
+            Assert.Equal(11, (await new GalroNixControllerOffline().GetAllMyValue(Runtime.Context())).Results.Count);
         }
 
         [Fact]

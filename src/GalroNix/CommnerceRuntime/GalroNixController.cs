@@ -56,16 +56,12 @@ namespace GalroNix.CommnerceRuntime
         /// <returns>The members.</returns>
         [HttpGet]
         [Authorization(
-             CommerceRoles.Anonymous,
              CommerceRoles.Application,
-             CommerceRoles.Customer,
              CommerceRoles.Device,
-             CommerceRoles.Employee,
-             CommerceRoles.Storefront)]
+             CommerceRoles.Employee)]
         public async Task<PagedResult<GalroNixEntity>> GetAllMyValue(IEndpointContext context)
         {
             var querySettings = QueryResultSettings.AllRecords;
-            querySettings.Paging = new PagingInfo(10);
             var request = new GalroNixGetMyValueRequest() { QueryResultSettings = querySettings };
             GalroNixGetMyValueResponse response = await context.ExecuteAsync<GalroNixGetMyValueResponse>(request).ConfigureAwait(false);
             return response.DataObject;

@@ -29,12 +29,10 @@ namespace GalroNix.CommnerceRuntime
         /// <returns>The member.</returns>
         [HttpPost]
         [Authorization(
-             CommerceRoles.Anonymous,
-             CommerceRoles.Application,
              CommerceRoles.Customer,
              CommerceRoles.Device,
              CommerceRoles.Employee,
-             CommerceRoles.Storefront)]
+             CommerceRoles.Application)]
         public async Task<GalroNixEntity> SearchMyValue(IEndpointContext context, string valueFilter, string typeFilter)
         {
             QueryResultSettings querySettings = QueryResultSettings.SingleRecord;
@@ -51,16 +49,12 @@ namespace GalroNix.CommnerceRuntime
         /// <returns>All member.</returns>
         [HttpGet]
         [Authorization(
-             CommerceRoles.Anonymous,
              CommerceRoles.Application,
-             CommerceRoles.Customer,
              CommerceRoles.Device,
-             CommerceRoles.Employee,
-             CommerceRoles.Storefront)]
+             CommerceRoles.Employee)]
         public async Task<PagedResult<GalroNixEntity>> GetAllMyValue(IEndpointContext context)
         {
-            var querySettings = QueryResultSettings.SingleRecord;
-            querySettings.Paging = new PagingInfo(10);
+            var querySettings = QueryResultSettings.AllRecords;
             var request = new GalroNixGetMyValueRequest() { QueryResultSettings = querySettings };
             GalroNixGetMyValueResponse response = await context.ExecuteAsync<GalroNixGetMyValueResponse>(request).ConfigureAwait(false);
             return response.DataObject;

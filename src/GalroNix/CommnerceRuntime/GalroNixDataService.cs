@@ -453,10 +453,10 @@ namespace GalroNix.CommnerceRuntime
                     break;
 
                 case REASONCODE:
-                    if (request.SalesOrder.AmountPaid == 0)
+                    if (request.SalesOrder.AmountPaid == 0 && request.SalesOrder.ReasonCodeLines.Count > 0)
                     {
-                        // Zero paid reads the first reason code and throws if there is none.
-                        // Otherwise the column is hidden.
+                        // Zero paid reads the first reason code. Otherwise, or with no reason code,
+                        // the column is hidden.
                         returnValue = request.SalesOrder.ReasonCodeLines[0].Information;
 
                     }
@@ -469,9 +469,9 @@ namespace GalroNix.CommnerceRuntime
                     break;
 
                 case INFOCODE:
-                    // Only tender type "9" shows the stored info code. The first tender line must
-                    // exist or this throws.
-                    if (request.SalesOrder.TenderLines[0].TenderTypeId == "9")
+                    // Only tender type "9" shows the stored info code. With no tender line the
+                    // column is hidden.
+                    if (request.SalesOrder.TenderLines.Count > 0 && request.SalesOrder.TenderLines[0].TenderTypeId == "9")
                     {
                         ReasonCodeLine RScODE = new ReasonCodeLine();
                         QueryResultSettings queryResultSettings = QueryResultSettings.SingleRecord;
@@ -521,21 +521,21 @@ namespace GalroNix.CommnerceRuntime
                     returnValue = myValueId;
                     break;
                 case MYVALUEEARNPOINT:
-                    InvokeExtensionMethodRealtimeRequest extensionRequestPoint = new InvokeExtensionMethodRealtimeRequest(
-                                "WELVEVIKSelectMyValuePoint", new[] { request.SalesOrder.Id }
-                                );
-
-
-                    InvokeExtensionMethodRealtimeResponse responsePoint = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequestPoint).ConfigureAwait(true);
-
-                    ReadOnlyCollection<object> resultsPoint = responsePoint.Result;
-
-                    // result[3] is the stored earned point. The lookup runs even when offline, but
-                    // its value is shown only when connected to the master database.
-                    int point = Convert.ToInt32(resultsPoint[3]);
-
+                    // result[3] is the stored earned point. The lookup runs only when connected to
+                    // the master database; offline the receipt says so.
                     if (request.RequestContext.Runtime.Configuration.IsMasterDatabaseConnectionString)
                     {
+                        InvokeExtensionMethodRealtimeRequest extensionRequestPoint = new InvokeExtensionMethodRealtimeRequest(
+                                    "WELVEVIKSelectMyValuePoint", new[] { request.SalesOrder.Id }
+                                    );
+
+
+                        InvokeExtensionMethodRealtimeResponse responsePoint = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequestPoint).ConfigureAwait(true);
+
+                        ReadOnlyCollection<object> resultsPoint = responsePoint.Result;
+
+                        int point = Convert.ToInt32(resultsPoint[3]);
+
                         returnValue = string.Format("Earning Point: {0}", point);
                     }
                     else
@@ -706,9 +706,9 @@ namespace GalroNix.CommnerceRuntime
 
             jsonWriter.WriteStartObject();
             jsonWriter.WritePropertyName("amount");
-            jsonWriter.WriteValue(Convert.ToInt32(request.Amount));
+            jsonWriter.WriteValue(Convert.ToInt32(Convert.ToDecimal(request.Amount, CultureInfo.InvariantCulture)));
             jsonWriter.WritePropertyName("exchangeRate");
-            jsonWriter.WriteValue(Convert.ToInt32(request.ExchangeRate));
+            jsonWriter.WriteValue(Convert.ToInt32(Convert.ToDecimal(request.ExchangeRate, CultureInfo.InvariantCulture)));
             jsonWriter.WritePropertyName("outletID");
             jsonWriter.WriteValue(request.OutletID);
             jsonWriter.WritePropertyName("referenceNo");
@@ -1048,9 +1048,9 @@ namespace GalroNix.CommnerceRuntime
                 // but the body sends them as Int32 after Convert.ToInt32. Convert rounds half to
                 // even, so "1500.5" is sent as 1500 while the signature still uses "1500.5". A
                 // value outside the Int32 range throws here.
-                jsonWriter.WriteValue(Convert.ToInt32(request.Amount));
+                jsonWriter.WriteValue(Convert.ToInt32(Convert.ToDecimal(request.Amount, CultureInfo.InvariantCulture)));
                 jsonWriter.WritePropertyName("exchangeRate");
-                jsonWriter.WriteValue(Convert.ToInt32(request.ExchangeRate));
+                jsonWriter.WriteValue(Convert.ToInt32(Convert.ToDecimal(request.ExchangeRate, CultureInfo.InvariantCulture)));
                 jsonWriter.WritePropertyName("outletID");
                 jsonWriter.WriteValue(request.OutletID);
                 jsonWriter.WritePropertyName("referenceNo");
@@ -1126,7 +1126,7 @@ namespace GalroNix.CommnerceRuntime
                 ParameterSet parameters = new ParameterSet();
                 // The amount is converted to Int32 before it is queued. A fractional amount is
                 // rounded half to even, and an amount beyond the Int32 range throws.
-                parameters["@amount"] = Convert.ToInt32(request.Amount);
+                parameters["@amount"] = Convert.ToInt32(Convert.ToDecimal(request.Amount, CultureInfo.InvariantCulture));
                 parameters["@exchangeRate"] = 0;
                 parameters["@outletID"] = request.OutletID;
                 parameters["@referenceNo"] = request.ReferenceNo;
@@ -1185,7 +1185,7 @@ namespace GalroNix.CommnerceRuntime
             using (DatabaseContext databaseContext = new DatabaseContext(request.RequestContext))
             {
                 ParameterSet parameters = new ParameterSet();
-                parameters["@amount"] = Convert.ToInt32(amount);
+                parameters["@amount"] = Convert.ToInt32(Convert.ToDecimal(amount, CultureInfo.InvariantCulture));
                 parameters["@exchangeRate"] = 0;
                 parameters["@outletID"] = outletID;
                 parameters["@referenceNo"] = referenceNo;
@@ -1262,13 +1262,12 @@ namespace GalroNix.CommnerceRuntime
             try
             {
                 // The configured GetUser URL is a format string. Placeholders {0} to {3} take the
-                // filter type, the value, the client id and the sign. These are inserted without
-                // URL encoding.
+                // filter type, the value, the client id and the sign; the value is URL-encoded.
                 httpWebRequest = (HttpWebRequest)WebRequest.Create(
                             string.Format(
                                  setupContract.MyValueURLGetUser
                                 , filtertype
-                                , value
+                                , Uri.EscapeDataString(value)
                                 , setupContract.MyValueClientId
                                 , sign)
                                 );
@@ -1277,7 +1276,7 @@ namespace GalroNix.CommnerceRuntime
                 httpWebRequest.ContentType = "application/json";
                 httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 Stream responseStream = httpResponse.GetResponseStream();
-                StreamReader streamReader = new StreamReader(responseStream, Encoding.Default);
+                StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
                 string Response = streamReader.ReadToEnd();
                 error = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(Response);
                 myValue.MyValue = error.kgValueID;
@@ -1298,15 +1297,17 @@ namespace GalroNix.CommnerceRuntime
                 httpResponse.Close();
 
             }
+            catch (WebException ex) when (ex.Response == null)
+            {
+                // No reply came back, for example when the API can't be reached.
+                myValue.Error = ex.Message;
+            }
             catch (WebException ex)
             {
-
-
-                // ex.Response is null when no reply came back, which makes the next line throw.
                 httpResponse = (HttpWebResponse)ex.Response;
                 Stream responseStream = httpResponse.GetResponseStream();
 
-                StreamReader streamReader = new StreamReader(responseStream, Encoding.Default);
+                StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
                 string Response = streamReader.ReadToEnd();
                 error = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(Response);
                 myValue.Error = error.detail;
@@ -1317,8 +1318,7 @@ namespace GalroNix.CommnerceRuntime
             }
             finally
             {
-
-
+                httpResponse?.Close();
             }
 
 
@@ -1366,7 +1366,7 @@ namespace GalroNix.CommnerceRuntime
                 httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 
                 Stream responseStream = httpResponse.GetResponseStream();
-                StreamReader streamReader = new StreamReader(responseStream, Encoding.Default);
+                StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
                 string Response = streamReader.ReadToEnd();
 
                 error = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(Response);
@@ -1388,14 +1388,16 @@ namespace GalroNix.CommnerceRuntime
                 responseStream.Close();
                 httpResponse.Close();
             }
+            catch (WebException ex) when (ex.Response == null)
+            {
+                // No reply came back, for example on a timeout or a DNS failure.
+                myValue.Error = ex.Message;
+            }
             catch (WebException ex)
             {
-                // ex.Response is null when no reply came back, for example on a timeout or a DNS
-                // failure. The next line then throws NullReferenceException instead of returning
-                // an error.
                 httpResponse = (HttpWebResponse)ex.Response;
                 Stream responseStream = httpResponse.GetResponseStream();
-                StreamReader streamReader = new StreamReader(responseStream, Encoding.Default);
+                StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
                 string Response = streamReader.ReadToEnd();
                 error = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(Response);
                 myValue.Id = error.id;
@@ -1405,7 +1407,7 @@ namespace GalroNix.CommnerceRuntime
             }
             finally
             {
-
+                httpResponse?.Close();
             }
 
             // All the HTTP work is synchronous, so the returned task is already completed.

@@ -185,9 +185,8 @@ namespace GalroNix.CommnerceRuntime
         {
             get
             {
-                // A direct (int) cast on an unset value throws a NullReferenceException when the
-                // boxed value is null, unlike AutoCreateCust, which uses Convert.ToInt32.
-                return (int)base[GalroNixSetupContract.AmountColumn];
+                // Convert.ToInt32, as AutoCreateCust uses, reads an unset value as 0.
+                return Convert.ToInt32(base[GalroNixSetupContract.AmountColumn]);
             }
             set
             {
@@ -201,8 +200,8 @@ namespace GalroNix.CommnerceRuntime
             get
             {
                 // The exchange rate is an int here while the requests carry it as a string; rates
-                // with fractions cannot be held in this field.
-                return (int)base[GalroNixSetupContract.ExchangeRateColumn];
+                // with fractions cannot be held in this field. An unset value reads as 0.
+                return Convert.ToInt32(base[GalroNixSetupContract.ExchangeRateColumn]);
             }
             set
             {

@@ -50,15 +50,13 @@ namespace GalroNix.CommnerceRuntime
         [DataMember]
         public int isprint
         {
-            // Convert.ToInt32 turns the empty string stored for zero back into an exception, not
-            // 0. So a value set to 0 cannot be read back through this getter.
             get { return Convert.ToInt32(this[IsPrintColumn]); }
             set
             {
-                // A zero print flag is stored as an empty string, not as 0.
+                // A zero print flag is stored as 0, so it reads back as 0.
                 if (value == 0)
                 {
-                    this[IsPrintColumn] = "";
+                    this[IsPrintColumn] = 0;
                 } else
                 {
                     this[IsPrintColumn] = value;

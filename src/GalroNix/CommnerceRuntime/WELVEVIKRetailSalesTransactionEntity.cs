@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 using Microsoft.Dynamics.Commerce.Runtime;
 using Microsoft.Dynamics.Commerce.Runtime.ComponentModel.DataAnnotations;
@@ -41,7 +42,11 @@ namespace GalroNix.CommnerceRuntime
         [SystemAnnotations.Key]
         [DataMember]
         [Column("IDMEMBER")]
-        public long IDMember { get; set; }
+        public long IDMember
+        {
+            get { return Convert.ToInt64(this[IdMemberColumn]); }
+            set { this[IdMemberColumn] = value; }
+        }
 
         /// <summary>
         ///     Gets or sets transaction ID.
@@ -76,11 +81,10 @@ namespace GalroNix.CommnerceRuntime
         {
             get { return Convert.ToInt32(this[LineNumColumn]); }
             set {
-                // Zero is stored as an empty string. Convert.ToInt32("") throws, so reading
-                // LineNum after setting 0 fails.
+                // Zero is stored as 0, so it reads back as 0.
                 if (value == 0)
                 {
-                    this[LineNumColumn] = "";
+                    this[LineNumColumn] = 0;
                 }
                 else
                 {
@@ -174,30 +178,28 @@ namespace GalroNix.CommnerceRuntime
         {
             get
             {
-                // The stored value is read as minutes since midnight. A string assigned through
-                // the setter must be numeric, or this conversion throws.
+                // The stored value is read as minutes since midnight; an unset time reads as 0.
                 int trantime = Convert.ToInt32(this[TransTimeColumn]);
 
-                // Example: 605 minutes gives hour 10 and minute 5, formatted "10:5". The minute is
-                // not zero-padded, and counts of 1440 or more wrap past 24 hours into days, which
-                // are dropped.
+                // Example: 605 minutes gives hour 10 and minute 5, formatted "10:05". Counts of
+                // 1440 or more wrap past 24 hours into days, which are dropped.
                 int hour1 = TimeSpan.FromMinutes(trantime).Hours;
                 int second1 = TimeSpan.FromMinutes(trantime).Minutes;
 
-                string timestring = string.Format("{0}:{1}", hour1, second1);
+                string timestring = string.Format("{0}:{1:00}", hour1, second1);
 
                 return timestring;
 
             }
             set {
-                // Null is stored as "", and Convert.ToInt32("") then throws on the next read.
+                // Null clears the time. The getter's own "10:05" is stored back as minutes (605).
                 if (value == null)
                 {
-                    this[TransTimeColumn] = "";
+                    this[TransTimeColumn] = null;
                 }
                 else
                 {
-                    this[TransTimeColumn] = value;
+                    this[TransTimeColumn] = value.Contains(":") ? (object)(int)TimeSpan.Parse(value, CultureInfo.InvariantCulture).TotalMinutes : value;
                 }
             }
         }

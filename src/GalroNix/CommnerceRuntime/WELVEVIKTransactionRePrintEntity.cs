@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 using Microsoft.Dynamics.Commerce.Runtime;
 using Microsoft.Dynamics.Commerce.Runtime.ComponentModel.DataAnnotations;
@@ -35,7 +36,11 @@ namespace GalroNix.CommnerceRuntime
         [SystemAnnotations.Key]
         [DataMember]
         [Column("IDMEMBER")]
-        public long IDMember { get; set; }
+        public long IDMember
+        {
+            get { return Convert.ToInt64(this[IdMemberColumn]); }
+            set { this[IdMemberColumn] = value; }
+        }
 
         /// <summary>
         ///     Gets or sets transaction ID.
