@@ -70,10 +70,13 @@ namespace BackEnd.Tests
         {
             var unpaid = Order();
             unpaid.AmountPaid = 0;
+            var unpaidWithoutReason = Order();
+            unpaidWithoutReason.AmountPaid = 0;
             unpaid.ReasonCodeLines.Add(new ReasonCodeLine { Information = "Customer left" });
 
             Assert.Equal("Customer left", await Field("REASONCODE", unpaid));
             Assert.True((await Respond("REASONCODE", Order())).HideColumn);
+            Assert.True((await Respond("REASONCODE", unpaidWithoutReason)).HideColumn);
         }
 
         [Fact]
@@ -87,6 +90,7 @@ namespace BackEnd.Tests
 
             Assert.Equal("Card 4111", await Field("INFOCODE", tender9));
             Assert.True((await Respond("INFOCODE", cash)).HideColumn);
+            Assert.True((await Respond("INFOCODE", Order())).HideColumn);
         }
 
         [Fact]
@@ -108,7 +112,7 @@ namespace BackEnd.Tests
             Func<object[], object[]> answer = args => new object[] { args[0], "MV1", 1, 25 };
 
             Assert.Equal("Earning Point: 25", await Field("MYVALUEEARNPOINT", Order(), context: Runtime.Answering("WELVEVIKSelectMyValuePoint", answer)));
-            Assert.Equal("System offline, please check point in 1x24 hour", await Field("MYVALUEEARNPOINT", Order(), context: Runtime.Answering("WELVEVIKSelectMyValuePoint", answer, online: false)));
+            Assert.Equal("System offline, please check point in 1x24 hour", await Field("MYVALUEEARNPOINT", Order(), context: Runtime.Context(online: false)));
         }
 
         [Fact]

@@ -33,8 +33,8 @@ namespace BackEnd.Tests
             var barcode = await new WELVEVIKCreateItemBarcodeController().CreateData(Runtime.Context(), "ITEM1", "EAN13", "899000000001", "PCS");
 
             Assert.Equal("899000000001", barcode["ITEMBARCODE"]);
-            var row = Assert.Single(Database.Rows("SELECT ITEMID, BARCODESETUPID, UNITID, DATAAREAID FROM ax.INVENTITEMBARCODE WHERE ITEMBARCODE = $1", "899000000001"));
-            Assert.Equal(new object[] { "ITEM1", "EAN13", "PCS", "dat" }, row);
+            var row = Assert.Single(Database.Rows("SELECT ITEMID, BARCODESETUPID, UNITID, DATAAREAID, RECID FROM ax.INVENTITEMBARCODE WHERE ITEMBARCODE = $1", "899000000001"));
+            Assert.Equal(new object[] { "ITEM1", "EAN13", "PCS", "dat", barcode["RECID"] }, row);
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace BackEnd.Tests
         private readonly WELVEVIKBoundController bound = new WELVEVIKBoundController();
 
         [Fact]
-        public async Task CheckVoucherReadsTheVoucherAndTurnsAZeroAmountInto10()
+        public async Task CheckVoucherReadsTheVoucherAndKeepsAZeroAmount()
         {
             var voucher = await this.bound.CheckVoucherEntityRequest(Runtime.Answering("paymentVoucher", args => new object[] { "OK", "50000", args[0], "Active" }), "V1");
             var zero = await this.bound.CheckVoucherEntityRequest(Runtime.Answering("paymentVoucher", args => new object[] { "OK", "0", args[0], "Active" }), "V2");
@@ -19,7 +19,7 @@ namespace BackEnd.Tests
             Assert.Equal(50000m, voucher.TotalAmountData);
             Assert.Equal("V1", voucher.VoucherIdData);
             Assert.Equal("Active", voucher.StatusData);
-            Assert.Equal(10m, zero.TotalAmountData);
+            Assert.Equal(0m, zero.TotalAmountData);
         }
 
         [Fact]

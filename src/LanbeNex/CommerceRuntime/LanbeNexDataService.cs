@@ -119,10 +119,9 @@ namespace LanbeNex.CommerceRuntime
 
 
             voucherEntity.ResultInfoData = Convert.ToString(results[0]);
-            // A zero amount from the head office is replaced by 10; any other value is converted
-            // as returned.
+            // The amount is converted as the head office returned it, zero included.
             if (results[1].ToString() == "0")
-                voucherEntity.TotalAmountData = Convert.ToDecimal(10);
+                voucherEntity.TotalAmountData = decimal.Zero;
             else
                 voucherEntity.TotalAmountData = Convert.ToDecimal(results[1]);
 

@@ -74,14 +74,12 @@ namespace LanbeNex.CommerceRuntime
         [DataMember]
         public int POINT
         {
-            // Convert.ToInt32 on the "" stored for zero throws, so a POINT of 0 cannot be read
-            // back.
             get { return Convert.ToInt32(this[POINTColumn]); }
             set {
-                // Zero points are stored as an empty string.
+                // Zero points are stored as 0, so they read back as 0.
                 if (value == 0)
                 {
-                    this[POINTColumn] = "";
+                    this[POINTColumn] = 0;
                 }
                 else
                 {

@@ -120,11 +120,10 @@ namespace LanbeNex.CommerceRuntime
             get { return Convert.ToDecimal(this[DPPOtherColumn]); }
             set
             {
-                // Zero is stored as an empty string. Convert.ToDecimal("") then throws, so a zero
-                // DPPOther cannot be read back.
+                // Zero is stored as decimal zero, so it reads back as 0.
                 if (value == decimal.Zero)
                 {
-                    this[DPPOtherColumn] = "";
+                    this[DPPOtherColumn] = decimal.Zero;
                 }
                 else
                 {

@@ -24,7 +24,7 @@ namespace LanbeNex.CommerceRuntime
         /// <param name="unitID">unit id</param>
         /// <returns></returns>
         [HttpPost]
-        [Authorization("Customer", "Device", "Employee", "Application")]
+        [Authorization("Device", "Employee", "Application")]
         public async Task<ItemBarcode> CreateData(IEndpointContext context, string itemId, string barcodeSetupid, string itemBarCode, string unitID)
         {
             WELVEVIKCreateItemBarcodeRequest request = new WELVEVIKCreateItemBarcodeRequest(itemId, barcodeSetupid, itemBarCode, unitID);
@@ -39,7 +39,7 @@ namespace LanbeNex.CommerceRuntime
         /// </summary>
         /// <returns></returns>
         [HttpPost]
-        [Authorization("Customer", "Device", "Employee", "Application")]
+        [Authorization("Device", "Employee", "Application")]
         public async Task<string> CreateBulkData(IEndpointContext context, PagedResult< WELVEVIKItemBarcodeEntity> itemBarcodes)
         {
             List<WELVEVIKItemBarcodeEntity> itemBarcodesList = new List<WELVEVIKItemBarcodeEntity>();
@@ -75,7 +75,7 @@ namespace LanbeNex.CommerceRuntime
         /// <param name="itemBarCode">itembarcode</param>
         /// <returns></returns>
         [HttpPost]
-        [Authorization("Customer", "Device", "Employee", "Application")]
+        [Authorization("Device", "Employee", "Application")]
         public async Task<string> DeleteData(IEndpointContext context, string itemBarCode)
         {
             WELVEVIKDeleteItemBarcodeRequest request = new WELVEVIKDeleteItemBarcodeRequest(itemBarCode);
@@ -85,7 +85,7 @@ namespace LanbeNex.CommerceRuntime
         }
 
         [HttpPost]
-        [Authorization("Customer", "Device", "Employee", "Application")]
+        [Authorization("Device", "Employee", "Application")]
         public async Task<string> UpdateData(IEndpointContext context, string itemBarCode, string newitemBarCode)
         {
             WELVEVIKUpdateItemBarcodeRequest request = new WELVEVIKUpdateItemBarcodeRequest(itemBarCode, newitemBarCode);

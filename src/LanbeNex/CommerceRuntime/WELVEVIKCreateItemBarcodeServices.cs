@@ -84,6 +84,7 @@ namespace LanbeNex.CommerceRuntime
         {
             ThrowIf.Null(request, "request");
             Random rand = new Random();
+            int recId = rand.Next(1, 999999);
             ItemBarcode itembcd = new ItemBarcode()
             {
                 ItemId = request.ItemId,
@@ -91,14 +92,14 @@ namespace LanbeNex.CommerceRuntime
                 ItemBarcodeValue = request.ItemBarCode,
                 UnitId = request.UnitID,
                 Description = request.ItemBarCode,
-                RecordId = (long)rand.Next(1, 999999)
+                RecordId = (long)recId
             };
 
             //write to table
             using (DatabaseContext databaseContext = new DatabaseContext(request.RequestContext))
             {
                 ParameterSet parameters = new ParameterSet();
-                parameters["@recid"] = rand.Next(1, 999999);
+                parameters["@recid"] = recId;
                 parameters["@barcodeSetupid"] = request.BarcodeSetupid;
                 parameters["@Description"] = request.BarcodeSetupid;
                 parameters["@inventdim"] = "AllBlank";

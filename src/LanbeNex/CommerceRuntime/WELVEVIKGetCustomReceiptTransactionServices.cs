@@ -224,10 +224,10 @@ namespace LanbeNex.CommerceRuntime
                     break;
 
                 case REASONCODE:
-                    if (request.SalesOrder.AmountPaid == decimal.Zero)
+                    if (request.SalesOrder.AmountPaid == decimal.Zero && request.SalesOrder.ReasonCodeLines.Count > 0)
                     {
-                        // Zero-paid orders take the first reason code line's text, so such orders
-                        // need at least one reason code line or the index throws.
+                        // Zero-paid orders take the first reason code line's text; with none, the
+                        // column is hidden.
                         returnValue = request.SalesOrder.ReasonCodeLines[0].Information;
                     }
                     else 
@@ -238,7 +238,7 @@ namespace LanbeNex.CommerceRuntime
 
                 case INFOCODE:
                     //Filter function base on value data information code (no, expired date, validate date) but search specific data no information code using TransactionId in table AX.RetailTransactionInfoCodeTrans 
-                    if (request.SalesOrder.TenderLines[0].TenderTypeId == "9")
+                    if (request.SalesOrder.TenderLines.Count > 0 && request.SalesOrder.TenderLines[0].TenderTypeId == "9")
                     {
                         ReasonCodeLine RScODE = new ReasonCodeLine();
                         var queryResultSettings = QueryResultSettings.SingleRecord;
@@ -288,15 +288,14 @@ namespace LanbeNex.CommerceRuntime
 
 
                 case MYVALUEEARNPOINT:
-                    var extensionRequestmyValue = new InvokeExtensionMethodRealtimeRequest("WELVEVIKSelectMyValuePoint", request.SalesOrder.Id);
-                    var responses = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequestmyValue).ConfigureAwait(true);
-                    ReadOnlyCollection<object> resultsmyValue = responses.Result;
-                    // Index 3 of the lookup is the earned points; the lookup and conversion run
-                    // before the online check, so they also run offline.
-                    var point = Convert.ToInt16(resultsmyValue[3]);
                     //Check system online or offline, if offline when call WELVEVIKSelectMyValuePoint data point will get null value
                     if (request.RequestContext.Runtime.Configuration.IsMasterDatabaseConnectionString)
                     {
+                        var extensionRequestmyValue = new InvokeExtensionMethodRealtimeRequest("WELVEVIKSelectMyValuePoint", request.SalesOrder.Id);
+                        var responses = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequestmyValue).ConfigureAwait(true);
+                        ReadOnlyCollection<object> resultsmyValue = responses.Result;
+                        // Index 3 of the lookup is the earned points; the lookup runs only online.
+                        var point = Convert.ToInt16(resultsmyValue[3]);
                         returnValue = string.Format("Earning Point: {0}", point);
                     }
                     else

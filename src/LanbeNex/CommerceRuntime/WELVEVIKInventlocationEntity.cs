@@ -48,7 +48,7 @@ namespace LanbeNex.CommerceRuntime
         }
 
         /// <summary>
-        /// Stored as an integer flag; zero is written as an empty string rather than 0.
+        /// Stored as an integer flag.
         /// </summary>
         [DataMember]
         [Column("WELVEVIKIsDefaultSalesTaxGroup")]
@@ -56,17 +56,16 @@ namespace LanbeNex.CommerceRuntime
         {
             get
             {
-                // Convert.ToInt32 reads an empty string back as a format error, so the flag should
-                // be read only after a nonzero value or a database load has set it.
+                // Convert.ToInt32 reads an unset flag as 0.
                 return Convert.ToInt32(this[WELVEVIKIsDefaultSalesTaxGroupColumn]);
             }
 
             set
             {
-                // Zero clears the column to an empty string instead of storing the number.
+                // Zero is stored as the number 0.
                 if (value == 0)
                 {
-                    this[WELVEVIKIsDefaultSalesTaxGroupColumn] = "";
+                    this[WELVEVIKIsDefaultSalesTaxGroupColumn] = 0;
                 }
                 else
                 {

@@ -13,7 +13,7 @@ namespace LanbeNex.CommerceRuntime
 	public class WELVEVIKRetailSalesTransactionController : IController
 	{
 		[HttpPost]
-		[Authorization(CommerceRoles.Customer, CommerceRoles.Device, CommerceRoles.Employee, CommerceRoles.Application)]
+		[Authorization(CommerceRoles.Device, CommerceRoles.Employee, CommerceRoles.Application)]
 		public async Task<PagedResult<WELVEVIKRetailSalesTransactionEntity>> getCurrentSalesTrans(IEndpointContext context, string store, string transdate)
 		{
 			QueryResultSettings resultSettings = QueryResultSettings.AllRecords;

@@ -12,7 +12,7 @@ namespace LanbeNex.CommerceRuntime
 	public class WELVEVIKTestingController : IController
 	{
 		[HttpPost]
-		[Authorization(CommerceRoles.Customer, CommerceRoles.Device, CommerceRoles.Employee, CommerceRoles.Application)]
+		[Authorization(CommerceRoles.Device, CommerceRoles.Employee, CommerceRoles.Application)]
 		public async Task<WELVEVIKTestingEntity> getdataParameters(IEndpointContext context)
 		{
 

@@ -57,7 +57,7 @@ namespace LanbeNex.CommerceRuntime
             {
                 if (value == decimal.Zero)
                 {
-                    this[WELVEVIKVoucherEntity.TotalAmount] = (int)0;
+                    this[WELVEVIKVoucherEntity.TotalAmount] = decimal.Zero;
                 }
                 else
                 {
