@@ -95,7 +95,7 @@ CREATE VIEW ext.SybeVoDetailProductsView AS
     FROM ext.SYBEVODETAILPRODUCTS;
 
 CREATE TABLE ext.SYBEVOTRANSACTION (
-    RECID integer,
+    RECID bigint,
     STORE text,
     TERMINALID text,
     TRANSACTIONID text,
@@ -112,7 +112,7 @@ CREATE TABLE ext.SYBEVOTRANSACTION (
     DATAAREAID text
 );
 
-CREATE PROCEDURE ext.SYBEVOTRANSACTIONINSERT(recid integer, store text, terminalid text, transactionid text, receiptid text,
+CREATE PROCEDURE ext.SYBEVOTRANSACTIONINSERT(recid bigint, store text, terminalid text, transactionid text, receiptid text,
     linenum integer, itemid text, qty integer, eventid text, custname text, custphone text, custemail text, myvalueid text,
     rowversion integer, dataareaid text)
 LANGUAGE sql AS $$

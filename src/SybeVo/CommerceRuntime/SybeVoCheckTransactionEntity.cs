@@ -113,11 +113,11 @@ namespace SybeVo.CommerceRuntime
 
         [DataMember]
         [Column("RECID")]
-        public int Recid
+        public long Recid
         {
             get
             {
-                return Convert.ToInt32(this[RecIdColumn]);
+                return Convert.ToInt64(this[RecIdColumn]);
             }
             set
             {

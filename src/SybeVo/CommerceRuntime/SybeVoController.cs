@@ -32,7 +32,7 @@ namespace SybeVo.CommerceRuntime
 
         // http://{CommerceDomain}/Commerce//SybeVo/insertEventRegisTransaction?eventIdData={{eventIdData}}&custNameData={{custNameData}}&custPhoneData={{custPhoneData}}&custEmailData={{custEmailData}}&itemIdData={{itemIdData}}&qtyData={{qtyData}}&transactionIdData={{transactionIdData}}&receiptIdData={{receiptIdData}}
         [HttpGet]
-        [Authorization(CommerceRoles.Customer, CommerceRoles.Device, CommerceRoles.Employee, CommerceRoles.Application, CommerceRoles.Anonymous, CommerceRoles.Storefront)]
+        [Authorization(CommerceRoles.Customer, CommerceRoles.Device, CommerceRoles.Employee, CommerceRoles.Application)]
         public async Task<SybeVoTransactionEntity> insertEventRegisTransaction(IEndpointContext context, string eventIdData, string custNameData, string custPhoneData, string custEmailData, string itemIdData, string qtyData, string transactionIdData, string receiptIdData,string myValueIdData)
         {            
             SybeVoTransactionInsertRequest request = new SybeVoTransactionInsertRequest(eventIdData, custNameData, custPhoneData, custEmailData, itemIdData, qtyData, transactionIdData, receiptIdData, myValueIdData);

@@ -141,9 +141,8 @@ namespace SybeVo.CommerceRuntime
 
 
         /// <summary>
-        /// ISPURCHASEPRODUCT is read back as a byte and widened to int. For example, a stored byte
-        /// 1 gives 1. The cast fails if the column holds any other type, such as the empty string
-        /// written when null is assigned.
+        /// ISPURCHASEPRODUCT is read back as an int. For example, a stored byte 1 gives 1; an unset
+        /// or null value gives null.
         /// </summary>
         [DataMemberAttribute(), SuppressMessage("Microsoft.Serialization", "CA2327:AnnotateSerializableTypesWithDataContractResolver", Justification = "This attribute will eventually be applied by the perf team. Until then they have instructed partners to suppress.")]
         [Column(isPurchaseColumn)]
@@ -151,14 +150,14 @@ namespace SybeVo.CommerceRuntime
         {
             get
             {
-                return Convert.ToInt32((Byte)this[isPurchaseColumn]);
+                return this[isPurchaseColumn] == null ? (int?)null : Convert.ToInt32(this[isPurchaseColumn]);
             }
 
             set
             {
                 if (value == null)
                 {
-                    this[isPurchaseColumn] = "";
+                    this[isPurchaseColumn] = null;
                 }
                 else
                 {

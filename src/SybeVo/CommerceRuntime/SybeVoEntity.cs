@@ -20,17 +20,17 @@ namespace SybeVo.CommerceRuntime
 
         [DataMember]
         [Column("RECID")]
-        public int RecId
+        public long RecId
         {
             get
             {
-                return (int)Convert.ToInt64(this[RecIdMemberColumn]);
+                return Convert.ToInt64(this[RecIdMemberColumn]);
             }
             set
             {
                 if (value == 0)
                 {
-                    this[RecIdMemberColumn] = "";
+                    this[RecIdMemberColumn] = 0L;
                 }
                 else
                 {
@@ -94,7 +94,7 @@ namespace SybeVo.CommerceRuntime
             {
                 if (value == 0)
                 {
-                    this[InfoCodeColumn] = "";
+                    this[InfoCodeColumn] = 0;
                 }
                 else
                 {

@@ -84,20 +84,19 @@ namespace SybeVo.CommerceRuntime
         [Column(PriceColumn)]
         public decimal Price
         {
-            // Converts whatever the Price column holds with Convert.ToDecimal. If the column holds
-            // an empty string, the conversion throws a FormatException.
+            // Converts whatever the Price column holds with Convert.ToDecimal.
             get
             {                
                 return System.Convert.ToDecimal(this[PriceColumn]);
             }
 
-            // A price of exactly 0 is stored as an empty string. All other values are stored as
+            // A price of exactly 0 is stored as decimal zero. All other values are stored as
             // given.
             set
             {
                 if (value == (decimal)0)
                 {
-                    this[PriceColumn] = "";
+                    this[PriceColumn] = decimal.Zero;
                 }
                 else
                 {

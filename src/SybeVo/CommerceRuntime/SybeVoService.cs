@@ -227,8 +227,8 @@ namespace SybeVo.CommerceRuntime
             var eventRegistrationTransEntities = new SybeVoTransactionEntity();
             var checkTransEntity = new SybeVoCheckTransactionEntity();
 
-            Random rand = new Random();
-            Random rowRand = new Random();
+            Random rand = Random.Shared;
+            Random rowRand = Random.Shared;
             string myValueId = "";
 
             var queryResultSettings = QueryResultSettings.SingleRecord;
@@ -251,9 +251,8 @@ namespace SybeVo.CommerceRuntime
             using (var databaseContext = new DatabaseContext(request.RequestContext))
             {
                 var parametersTrans = new ParameterSet();
-                // @recid is a pseudo-random number from 1 to 999998, so two inserts can get the
-                // same value.
-                parametersTrans["@recid"] = rand.Next(1, 999999);
+                // @recid is a 64-bit random record id from the shared generator.
+                parametersTrans["@recid"] = rand.NextInt64(1, long.MaxValue);
                 parametersTrans["@store"] = request.RequestContext.GetDeviceConfiguration().StoreNumber;
                 parametersTrans["@terminalid"] = request.RequestContext.GetDeviceConfiguration().TerminalId;
                 parametersTrans["@transactionid"] = request.transactionIdData;
@@ -269,8 +268,7 @@ namespace SybeVo.CommerceRuntime
                 parametersTrans["@custphone"] = request.custPhoneData;
                 parametersTrans["@custemail"] = request.custEmailData;
                 parametersTrans["@myvalueid"] = myValueId;
-                // @rowversion is drawn from a second Random created at almost the same time, so it
-                // may repeat @recid's sequence.
+                // @rowversion is drawn from the same shared generator.
                 parametersTrans["@rowversion"] = rowRand.Next(1, 999999);
                 parametersTrans["@dataareaid"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
 
