@@ -706,9 +706,9 @@ namespace GalroNix.CommnerceRuntime
 
             jsonWriter.WriteStartObject();
             jsonWriter.WritePropertyName("amount");
-            jsonWriter.WriteValue(Convert.ToInt32(Convert.ToDecimal(request.Amount, CultureInfo.InvariantCulture)));
+            jsonWriter.WriteValue(ToWholeNumber(request.Amount));
             jsonWriter.WritePropertyName("exchangeRate");
-            jsonWriter.WriteValue(Convert.ToInt32(Convert.ToDecimal(request.ExchangeRate, CultureInfo.InvariantCulture)));
+            jsonWriter.WriteValue(ToWholeNumber(request.ExchangeRate));
             jsonWriter.WritePropertyName("outletID");
             jsonWriter.WriteValue(request.OutletID);
             jsonWriter.WritePropertyName("referenceNo");
@@ -1048,9 +1048,9 @@ namespace GalroNix.CommnerceRuntime
                 // but the body sends them as Int32 after Convert.ToInt32. Convert rounds half to
                 // even, so "1500.5" is sent as 1500 while the signature still uses "1500.5". A
                 // value outside the Int32 range throws here.
-                jsonWriter.WriteValue(Convert.ToInt32(Convert.ToDecimal(request.Amount, CultureInfo.InvariantCulture)));
+                jsonWriter.WriteValue(ToWholeNumber(request.Amount));
                 jsonWriter.WritePropertyName("exchangeRate");
-                jsonWriter.WriteValue(Convert.ToInt32(Convert.ToDecimal(request.ExchangeRate, CultureInfo.InvariantCulture)));
+                jsonWriter.WriteValue(ToWholeNumber(request.ExchangeRate));
                 jsonWriter.WritePropertyName("outletID");
                 jsonWriter.WriteValue(request.OutletID);
                 jsonWriter.WritePropertyName("referenceNo");
@@ -1126,7 +1126,7 @@ namespace GalroNix.CommnerceRuntime
                 ParameterSet parameters = new ParameterSet();
                 // The amount is converted to Int32 before it is queued. A fractional amount is
                 // rounded half to even, and an amount beyond the Int32 range throws.
-                parameters["@amount"] = Convert.ToInt32(Convert.ToDecimal(request.Amount, CultureInfo.InvariantCulture));
+                parameters["@amount"] = ToWholeNumber(request.Amount);
                 parameters["@exchangeRate"] = 0;
                 parameters["@outletID"] = request.OutletID;
                 parameters["@referenceNo"] = request.ReferenceNo;
@@ -1185,7 +1185,7 @@ namespace GalroNix.CommnerceRuntime
             using (DatabaseContext databaseContext = new DatabaseContext(request.RequestContext))
             {
                 ParameterSet parameters = new ParameterSet();
-                parameters["@amount"] = Convert.ToInt32(Convert.ToDecimal(amount, CultureInfo.InvariantCulture));
+                parameters["@amount"] = ToWholeNumber(amount);
                 parameters["@exchangeRate"] = 0;
                 parameters["@outletID"] = outletID;
                 parameters["@referenceNo"] = referenceNo;
@@ -1463,6 +1463,15 @@ namespace GalroNix.CommnerceRuntime
                     myvalueSetTrans = queryResults.Results[0];
             }
             return myvalueSetTrans;
+        }
+
+        /// <summary>
+        /// Reads a number that the client sent as text and rounds it half to even to an Int32, so
+        /// "1500.5" gives 1500. A value outside the Int32 range throws.
+        /// </summary>
+        private static int ToWholeNumber(string value)
+        {
+            return Convert.ToInt32(Convert.ToDecimal(value, CultureInfo.InvariantCulture));
         }
 
         private string CreateSign(GalroNixSetupContract setupContract, string _value = "", string _filterBy = "", string _email = "", string _phone = "", string _fullName = "",

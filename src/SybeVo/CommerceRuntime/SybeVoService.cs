@@ -228,7 +228,6 @@ namespace SybeVo.CommerceRuntime
             var checkTransEntity = new SybeVoCheckTransactionEntity();
 
             Random rand = Random.Shared;
-            Random rowRand = Random.Shared;
             string myValueId = "";
 
             var queryResultSettings = QueryResultSettings.SingleRecord;
@@ -269,7 +268,7 @@ namespace SybeVo.CommerceRuntime
                 parametersTrans["@custemail"] = request.custEmailData;
                 parametersTrans["@myvalueid"] = myValueId;
                 // @rowversion is drawn from the same shared generator.
-                parametersTrans["@rowversion"] = rowRand.Next(1, 999999);
+                parametersTrans["@rowversion"] = rand.Next(1, 999999);
                 parametersTrans["@dataareaid"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
 
                 // The stored procedure inserts the row. Its result is ignored, and the method
