@@ -5,8 +5,8 @@ using Microsoft.Dynamics.Commerce.Runtime.Data;
 using Microsoft.Dynamics.Commerce.Runtime.DataModel;
 using Microsoft.Dynamics.Commerce.Runtime.DataServices.Messages;
 using Microsoft.Dynamics.Commerce.Runtime.Services.Messages;
-using SystemAnnotations = System.ComponentModel.DataAnnotations;
-using DataAnnotations = System.ComponentModel.DataAnnotations.Schema;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 
 namespace GalroNix.CommnerceRuntime
@@ -34,8 +34,8 @@ namespace GalroNix.CommnerceRuntime
         /// <summary>
         /// Gets or sets the transaction ID.
         /// </summary>
-        [SystemAnnotations.Key]
-        [DataAnnotations.Column("TransactionId")]
+        [Key]
+        [Column("TransactionId")]
         [DataMember]
         public string transactionid
         {
@@ -46,7 +46,7 @@ namespace GalroNix.CommnerceRuntime
         /// <summary>
         /// Gets or sets the print flag.
         /// </summary>
-        [DataAnnotations.Column("IsPrint")]
+        [Column("IsPrint")]
         [DataMember]
         public int isprint
         {

@@ -5,8 +5,8 @@ using Microsoft.Dynamics.Commerce.Runtime.Data;
 using Microsoft.Dynamics.Commerce.Runtime.DataModel;
 using Microsoft.Dynamics.Commerce.Runtime.DataServices.Messages;
 using Microsoft.Dynamics.Commerce.Runtime.Services.Messages;
-using SystemAnnotations = System.ComponentModel.DataAnnotations;
-using DataAnnotations = System.ComponentModel.DataAnnotations.Schema;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 
 namespace GalroNix.CommnerceRuntime
@@ -43,8 +43,8 @@ namespace GalroNix.CommnerceRuntime
         /// <summary>
         /// Gets or sets the Id for WELVEVIKTesting
         /// </summary>
-        [SystemAnnotations.Key]
-        [DataAnnotations.Column("ID")]
+        [Key]
+        [Column("ID")]
         [DataMember]
         public string ID
         {
@@ -52,7 +52,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[IDColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueClientId")]
+        [Column("MyValueClientId")]
         [DataMember]
         public string MyValueClientId
         {
@@ -60,7 +60,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[MyValueClientIdColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueClientSecret")]
+        [Column("MyValueClientSecret")]
         [DataMember]
         public string MyValueClientSecret
         {
@@ -68,7 +68,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[MyValueClientSecretColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueURLGetUser")]
+        [Column("MyValueURLGetUser")]
         [DataMember]
         public string MyValueURLGetUser
         {
@@ -76,7 +76,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[MyValueURLGetUserColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueURLGetUserPoint")]
+        [Column("MyValueURLGetUserPoint")]
         [DataMember]
         public string MyValueURLGetUserPoint
         {
@@ -84,7 +84,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[MyValueURLGetUserPointColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueURLCreateMyValue")]
+        [Column("MyValueURLCreateMyValue")]
         [DataMember]
         public string MyValueURLCreateMyValue
         {
@@ -92,7 +92,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[MyValueURLCreateMyValueColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueURLEarningPoint")]
+        [Column("MyValueURLEarningPoint")]
         [DataMember]
         public string MyValueURLEarningPoint
         {
@@ -100,7 +100,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[MyValueURLEarningPointColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueURLRedeemPoint")]
+        [Column("MyValueURLRedeemPoint")]
         [DataMember]
         public string MyValueURLRedeemPoint
         {
@@ -108,7 +108,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[MyValueURLRedeemPointColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueURLRefferal")]
+        [Column("MyValueURLRefferal")]
         [DataMember]
         public string MyValueURLRefferal
         {
@@ -116,7 +116,7 @@ namespace GalroNix.CommnerceRuntime
             set { this[MyValueURLRefferalColumn] = value; }
         }
 
-        [DataAnnotations.Column("MyValueURLReturn")]
+        [Column("MyValueURLReturn")]
         [DataMember]
         public string MyValueURLReturn
         {
@@ -125,7 +125,7 @@ namespace GalroNix.CommnerceRuntime
         }
 
 
-        [DataAnnotations.Column("AutoCreateCust")]
+        [Column("AutoCreateCust")]
         [DataMember]
         public int AutoCreateCust
         {

@@ -5,7 +5,7 @@ using Microsoft.Dynamics.Commerce.Runtime.ComponentModel.DataAnnotations;
 using Microsoft.Dynamics.Commerce.Runtime.DataModel;
 using Microsoft.Dynamics.Commerce.Runtime.DataServices.Messages;
 using Microsoft.Dynamics.Commerce.Runtime.Services.Messages;
-using SystemAnnotations = System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations;
 
 namespace GalroNix.CommnerceRuntime
 {
@@ -33,7 +33,7 @@ namespace GalroNix.CommnerceRuntime
         /// <summary>
         ///     Gets or sets internal member ID.
         /// </summary>
-        [SystemAnnotations.Key]
+        [Key]
         [DataMember]
         [Column("IDMEMBER")]
         public long IDMember

@@ -5,8 +5,8 @@ using Microsoft.Dynamics.Commerce.Runtime.Data;
 using Microsoft.Dynamics.Commerce.Runtime.DataModel;
 using Microsoft.Dynamics.Commerce.Runtime.DataServices.Messages;
 using Microsoft.Dynamics.Commerce.Runtime.Services.Messages;
-using SystemAnnotations = System.ComponentModel.DataAnnotations;
-using DataAnnotations = System.ComponentModel.DataAnnotations.Schema;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 
 namespace LanbeNex.CommerceRuntime
@@ -36,8 +36,8 @@ namespace LanbeNex.CommerceRuntime
         /// <summary>
         /// Gets or sets the Id
         /// </summary>
-        [SystemAnnotations.Key]
-        [DataAnnotations.Column("ID")]
+        [Key]
+        [Column("ID")]
         [DataMember]
         public string ID
         {
@@ -48,7 +48,7 @@ namespace LanbeNex.CommerceRuntime
         /// <summary>
         ///  Gets or sets the TRANSACTIONID
         /// </summary>
-        [DataAnnotations.Column("TRANSACTIONID")]
+        [Column("TRANSACTIONID")]
         [DataMember]
         public string TRANSACTIONID
         {
@@ -59,7 +59,7 @@ namespace LanbeNex.CommerceRuntime
         /// <summary>
         ///  Gets or sets the MYVALUEID
         /// </summary>
-        [DataAnnotations.Column("MYVALUEID")]
+        [Column("MYVALUEID")]
         [DataMember]
         public string MYVALUEID
         {
@@ -70,7 +70,7 @@ namespace LanbeNex.CommerceRuntime
         /// <summary>
         ///  Gets or sets the POINT
         /// </summary>
-        [DataAnnotations.Column("POINT")]
+        [Column("POINT")]
         [DataMember]
         public int POINT
         {

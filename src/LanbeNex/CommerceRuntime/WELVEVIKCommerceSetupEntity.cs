@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Microsoft.Dynamics.Commerce.Runtime.ComponentModel.DataAnnotations;
 using Microsoft.Dynamics.Commerce.Runtime.DataModel;
-using SystemAnnotations = System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations;
 
 namespace LanbeNex.CommerceRuntime
 {
@@ -34,7 +34,7 @@ namespace LanbeNex.CommerceRuntime
         /// <summary>
         ///     Gets or sets the ID.
         /// </summary>
-        [SystemAnnotations.Key]
+        [Key]
         [DataMember]
         [Column("ID")]
         public string ID

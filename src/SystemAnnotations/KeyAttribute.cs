@@ -1,9 +1,0 @@
-using System;
-
-
-namespace SystemAnnotations
-{
-    class KeyAttribute : Attribute
-    {
-    }
-}
