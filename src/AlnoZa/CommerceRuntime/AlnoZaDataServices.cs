@@ -56,7 +56,7 @@ namespace AlnoZa.CommerceRuntime
             }
             else if (reqType == typeof(AlnoZaGetItemRequest))
             {
-                return await GetItemGrgo((AlnoZaGetItemRequest)request);
+                return await GetItemGrogo((AlnoZaGetItemRequest)request);
             }
 
             string message = string.Format(CultureInfo.InvariantCulture, "Request '{0}' is not supported.", reqType);
@@ -73,39 +73,39 @@ namespace AlnoZa.CommerceRuntime
             ThrowIf.Null(request, "request");
             ThrowIf.Null(request.OrderNumber, "OrderNumber");
 
-            var voucherEntity = new AlnoZaEntity();
+            var orderEntity = new AlnoZaEntity();
 
             InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest("WELVEVIKCheckOrder", request.OrderNumber);
 
             var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
             var results = ((InvokeMethodRealtimeResponse)response).Result;
 
-            voucherEntity.Name = Convert.ToString(results[0]);
-            voucherEntity.Price = Convert.ToDecimal(results[1]);
-            voucherEntity.Item = Convert.ToString(results[2]);
-            voucherEntity.Error = Convert.ToString(results[3]);
-            voucherEntity.Status = Convert.ToString(results[4]);
-            if (voucherEntity.Error == "0")
+            orderEntity.Name = Convert.ToString(results[0]);
+            orderEntity.Price = Convert.ToDecimal(results[1]);
+            orderEntity.Item = Convert.ToString(results[2]);
+            orderEntity.Error = Convert.ToString(results[3]);
+            orderEntity.Status = Convert.ToString(results[4]);
+            if (orderEntity.Error == "0")
             {
-                voucherEntity.Error = "";
+                orderEntity.Error = "";
             }
 
-            if (voucherEntity.Status != "New Order")
+            if (orderEntity.Status != "New Order")
             {
-                if (voucherEntity.Error != "Not found.") voucherEntity.Error = voucherEntity.Status;
+                if (orderEntity.Error != "Not found.") orderEntity.Error = orderEntity.Status;
             }
 
-            voucherEntity.Comment = request.OrderNumber;
-            voucherEntity.OrderNum = request.OrderNumber;
+            orderEntity.Comment = request.OrderNumber;
+            orderEntity.OrderNum = request.OrderNumber;
 
-            return new AlnoZaCheckOrderResponse(voucherEntity);
+            return new AlnoZaCheckOrderResponse(orderEntity);
         }
-        private async Task<Response> GetItemGrgo(AlnoZaGetItemRequest request)
+        private async Task<Response> GetItemGrogo(AlnoZaGetItemRequest request)
         {
             ThrowIf.Null(request, "request");
             ThrowIf.Null(request.OrderNumber, "OrderNumber");
 
-            var voucherEntity = new AlnoZaEntity();
+            var orderEntity = new AlnoZaEntity();
 
             InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest("WELVEVIKItemGrago", request.OrderNumber);
 
@@ -113,37 +113,37 @@ namespace AlnoZa.CommerceRuntime
             var results = ((InvokeMethodRealtimeResponse)response).Result;
 
 
-            voucherEntity.Item = Convert.ToString(results[0]);
-            if (voucherEntity.Item == "")
+            orderEntity.Item = Convert.ToString(results[0]);
+            if (orderEntity.Item == "")
             {
-                voucherEntity.Error = "Not found.";
+                orderEntity.Error = "Not found.";
             }
 
-            voucherEntity.Price = 1;
+            orderEntity.Price = 1;
 
-            voucherEntity.Comment = request.OrderNumber;
-            voucherEntity.OrderNum = request.OrderNumber;
+            orderEntity.Comment = request.OrderNumber;
+            orderEntity.OrderNum = request.OrderNumber;
 
-            return new AlnoZaGetItemResponse(voucherEntity);
+            return new AlnoZaGetItemResponse(orderEntity);
         }
         private async Task<Response> PayOrderData(AlnoZaPayOrderRequest request)
         {
             ThrowIf.Null(request, "request");
             ThrowIf.Null(request.OrderNumber, "OrderNumber");
 
-            var voucherEntity = new AlnoZaEntity();
+            var orderEntity = new AlnoZaEntity();
 
             InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest("WELVEVIKPayOrder", request.OrderNumber);
 
             var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
             var results = ((InvokeMethodRealtimeResponse)response).Result;
 
-            voucherEntity.Name = Convert.ToString(results[0]);
-            voucherEntity.Price = Convert.ToDecimal(results[2]);
-            voucherEntity.Item = Convert.ToString(results[3]);
-            voucherEntity.Error = Convert.ToString(results[6]);
+            orderEntity.Name = Convert.ToString(results[0]);
+            orderEntity.Price = Convert.ToDecimal(results[2]);
+            orderEntity.Item = Convert.ToString(results[3]);
+            orderEntity.Error = Convert.ToString(results[6]);
 
-            return new AlnoZaPayOrderResponse(voucherEntity);
+            return new AlnoZaPayOrderResponse(orderEntity);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace AlnoZa.CommerceRuntime
         private const string PriceColumn = "PRICE";
         private const string CommentColumn = "COMMNET";
         private const string SalesIdColumn = "SALESID";
-        private const string StatuColumn = "STATUS";
+        private const string StatusColumn = "STATUS";
         private const string ErrorColumn = "ERROR";
 
         public AlnoZaEntity() : base("AlnoZa")
@@ -115,11 +115,11 @@ namespace AlnoZa.CommerceRuntime
         {
             get
             {
-                return (string)this[StatuColumn];
+                return (string)this[StatusColumn];
             }
             set
             {
-                this[StatuColumn] = value;
+                this[StatusColumn] = value;
             }
         }
         [DataMember]

@@ -399,7 +399,7 @@ namespace GalroNix.CommnerceRuntime
 
 
                 case SUBTOTAL:
-                    decimal subTtotalPrice = new decimal();
+                    decimal subTotalPrice = new decimal();
                     // A remainder invoice shows paid plus discount, for example 90000 + 10000
                     // gives "Rp100,000.00" in an en-US current culture. Other types sum quantity ×
                     // price per active line, each line rounded to two decimals.
@@ -409,9 +409,9 @@ namespace GalroNix.CommnerceRuntime
                     {
                         foreach (SalesLine values in request.SalesOrder.ActiveSalesLines)
                         {
-                            subTtotalPrice = subTtotalPrice + Math.Round(values.Quantity * values.Price, 2);
+                            subTotalPrice = subTotalPrice + Math.Round(values.Quantity * values.Price, 2);
                         }
-                        returnValue = Idr + subTtotalPrice.ToString("N");
+                        returnValue = Idr + subTotalPrice.ToString("N");
                     }
 
                     break;
@@ -473,7 +473,7 @@ namespace GalroNix.CommnerceRuntime
                     // column is hidden.
                     if (request.SalesOrder.TenderLines.Count > 0 && request.SalesOrder.TenderLines[0].TenderTypeId == "9")
                     {
-                        ReasonCodeLine RScODE = new ReasonCodeLine();
+                        ReasonCodeLine reasonCodeLine = new ReasonCodeLine();
                         QueryResultSettings queryResultSettings = QueryResultSettings.SingleRecord;
 
                         using (DatabaseContext databaseContext = new DatabaseContext(request.RequestContext))
@@ -488,8 +488,8 @@ namespace GalroNix.CommnerceRuntime
                             query.Parameters["@TransId"] = request.SalesOrder.Id;
                             PagedResult<ReasonCodeLine> queryResults = await databaseContext.ReadEntityAsync<ReasonCodeLine>(query).ConfigureAwait(false);
                             if (queryResults.Results.Count != 0)
-                                RScODE.Information = queryResults.Results[0].Information;
-                            returnValue = RScODE.Information;
+                                reasonCodeLine.Information = queryResults.Results[0].Information;
+                            returnValue = reasonCodeLine.Information;
                         }
                     }
                     else
@@ -764,7 +764,7 @@ namespace GalroNix.CommnerceRuntime
             return transactionid;
         }
 
-        private async Task<WELVEVIKReceiptTitle> checkIsPrint(string transactioniId, Request request)
+        private async Task<WELVEVIKReceiptTitle> checkIsPrint(string transactionId, Request request)
         {
             QueryResultSettings queryResultSettings = QueryResultSettings.SingleRecord;
             queryResultSettings.Paging = new PagingInfo(1);
@@ -781,7 +781,7 @@ namespace GalroNix.CommnerceRuntime
                     Where = "TRANSACTIONID = @TRANSACTIONID"
                 };
 
-                query.Parameters["@TRANSACTIONID"] = transactioniId;
+                query.Parameters["@TRANSACTIONID"] = transactionId;
 
 
                 PagedResult<WELVEVIKReceiptTitle> queryResults = await databaseContext.ReadEntityAsync<WELVEVIKReceiptTitle>(query).ConfigureAwait(false);
@@ -793,7 +793,7 @@ namespace GalroNix.CommnerceRuntime
 
         }
 
-        private async Task<GalroNixEntity> getPoint(string transactioniId, Request request)
+        private async Task<GalroNixEntity> getPoint(string transactionId, Request request)
         {
             QueryResultSettings queryResultSettings = QueryResultSettings.SingleRecord;
             queryResultSettings.Paging = new PagingInfo(1);
@@ -810,7 +810,7 @@ namespace GalroNix.CommnerceRuntime
                     Where = "TRANSACTIONID = @TRANSACTIONID"
                 };
 
-                query.Parameters["@TRANSACTIONID"] = transactioniId;
+                query.Parameters["@TRANSACTIONID"] = transactionId;
 
 
                 PagedResult<GalroNixEntity> queryResults = await databaseContext.ReadEntityAsync<GalroNixEntity>(query).ConfigureAwait(false);
@@ -897,14 +897,14 @@ namespace GalroNix.CommnerceRuntime
             using (DatabaseContext databaseContext = new DatabaseContext(request.RequestContext))
             {
                 // The validated filter name is used as both the column and the parameter name.
-                string whereClouse = string.Format("{0} = @{1}", TypeFilter, TypeFilter);
+                string whereClause = string.Format("{0} = @{1}", TypeFilter, TypeFilter);
                 SqlPagedQuery query = new SqlPagedQuery(queryResultSettings)
                 {
                     DatabaseSchema = "ext",
                     Select = new ColumnSet("ACCOUNTNUM", "VALUEID", "EMAIL", "PHONE", "NAME"),
                     From = "GALRONIXTABLE",
                     OrderBy = "VALUEID",
-                    Where = whereClouse
+                    Where = whereClause
 
                 };
 
@@ -1258,7 +1258,7 @@ namespace GalroNix.CommnerceRuntime
             HttpWebRequest httpWebRequest = null;
             HttpWebResponse httpResponse = null;
             GalroNixEntity myValue = new GalroNixEntity();
-            GalroNixContract error = new GalroNixContract();
+            GalroNixContract reply = new GalroNixContract();
             try
             {
                 // The configured GetUser URL is a format string. Placeholders {0} to {3} take the
@@ -1277,20 +1277,20 @@ namespace GalroNix.CommnerceRuntime
                 httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 Stream responseStream = httpResponse.GetResponseStream();
                 StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
-                string Response = streamReader.ReadToEnd();
-                error = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(Response);
-                myValue.MyValue = error.kgValueID;
-                myValue.Name = error.firstName + ' ' + error.lastName;
-                myValue.Email = error.email;
-                myValue.Phone = error.phone;
+                string replyText = streamReader.ReadToEnd();
+                reply = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(replyText);
+                myValue.MyValue = reply.kgValueID;
+                myValue.Name = reply.firstName + ' ' + reply.lastName;
+                myValue.Email = reply.email;
+                myValue.Phone = reply.phone;
                 // A point of zero in the reply is not copied, so the entity keeps its default
                 // point value.
-                if (error.point != 0)
-                    myValue.Point = error.point;
-                myValue.Address = error.address;
+                if (reply.point != 0)
+                    myValue.Point = reply.point;
+                myValue.Address = reply.address;
                 // "detail" from a successful reply is passed on as the error, so it comes back
                 // null or empty when the API sends no detail.
-                myValue.Error = error.detail;
+                myValue.Error = reply.detail;
 
                 streamReader.Close();
                 responseStream.Close();
@@ -1308,10 +1308,10 @@ namespace GalroNix.CommnerceRuntime
                 Stream responseStream = httpResponse.GetResponseStream();
 
                 StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
-                string Response = streamReader.ReadToEnd();
-                error = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(Response);
-                myValue.Error = error.detail;
-                myValue.Id = error.id;
+                string replyText = streamReader.ReadToEnd();
+                reply = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(replyText);
+                myValue.Error = reply.detail;
+                myValue.Id = reply.id;
                 streamReader.Close();
                 responseStream.Close();
 
@@ -1330,7 +1330,7 @@ namespace GalroNix.CommnerceRuntime
             HttpWebRequest httpWebRequest = null;
             HttpWebResponse httpResponse = null;
             GalroNixEntity myValue = new GalroNixEntity();
-            GalroNixContract error = new GalroNixContract();
+            GalroNixContract reply = new GalroNixContract();
             try
             {
                 byte[] byteArray = Encoding.UTF8.GetBytes(bodyJson);
@@ -1367,17 +1367,17 @@ namespace GalroNix.CommnerceRuntime
 
                 Stream responseStream = httpResponse.GetResponseStream();
                 StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
-                string Response = streamReader.ReadToEnd();
+                string replyText = streamReader.ReadToEnd();
 
-                error = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(Response);
+                reply = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(replyText);
 
-                myValue.MyValue = error.valueID;
-                myValue.Name = error.firstName + ' ' + error.lastName;
+                myValue.MyValue = reply.valueID;
+                myValue.Name = reply.firstName + ' ' + reply.lastName;
                 // A point of zero in the reply is not copied, so the entity keeps its default
                 // point value.
-                if (error.point != 0)
+                if (reply.point != 0)
                 {
-                    myValue.Point = error.point;
+                    myValue.Point = reply.point;
                 }
                 // A success always clears Error to an empty string. CreateMyValueData relies on
                 // that empty string to tell success from failure.
@@ -1398,10 +1398,10 @@ namespace GalroNix.CommnerceRuntime
                 httpResponse = (HttpWebResponse)ex.Response;
                 Stream responseStream = httpResponse.GetResponseStream();
                 StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
-                string Response = streamReader.ReadToEnd();
-                error = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(Response);
-                myValue.Id = error.id;
-                myValue.Error = error.detail;
+                string replyText = streamReader.ReadToEnd();
+                reply = Newtonsoft.Json.JsonConvert.DeserializeObject<GalroNixContract>(replyText);
+                myValue.Id = reply.id;
+                myValue.Error = reply.detail;
                 streamReader.Close();
                 responseStream.Close();
             }

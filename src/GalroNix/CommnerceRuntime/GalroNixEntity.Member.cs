@@ -18,7 +18,7 @@ namespace GalroNix.CommnerceRuntime
         /// </summary>
         private const string IdMemberColumn = "IDMEMBER";
         private const string IdColumn = "ID";
-        private const string MyValuleColumn = "MYVALUEID";
+        private const string MyValueIdColumn = "MYVALUEID";
         private const string ValueIdColumn = "VALUEID";
         private const string AccountNumColumn = "ACCOUNTNUM";
         private const string NameColumn = "NAME";
@@ -32,11 +32,7 @@ namespace GalroNix.CommnerceRuntime
         private const string AmountColumn = "AMOUNT";
         private const string ResponseColumn = "RESPONSE";
         private const string ErrorColumn = "ERROR";
-        /// <summary>
-        /// The name of this constant has an odd spelling but its value is the right column name,
-        /// "CLIENT"; keep both as they are unless every use changes together.
-        /// </summary>
-        private const string ClientIdlumn = "CLIENT";
+        private const string ClientColumn = "CLIENT";
         private const string SignColumn = "SIGN";
         private const string ErrorOfflineColumn = "ERROROFFLINE";
         /// <summary>
@@ -89,22 +85,22 @@ namespace GalroNix.CommnerceRuntime
         }
 
         [DataMember]
-        [Column(MyValuleColumn)]
+        [Column(MyValueIdColumn)]
         public string MyValue
         {
             get
             {
-                return (string)base[GalroNixEntity.MyValuleColumn];
+                return (string)base[GalroNixEntity.MyValueIdColumn];
             }
             set
             {
                 if (value == null)
                 {
-                    base[GalroNixEntity.MyValuleColumn] = "";
+                    base[GalroNixEntity.MyValueIdColumn] = "";
                 }
                 else
                 {
-                    base[GalroNixEntity.MyValuleColumn] = value;
+                    base[GalroNixEntity.MyValueIdColumn] = value;
                 }
             }
         }
@@ -373,17 +369,17 @@ namespace GalroNix.CommnerceRuntime
             }
         }
         [DataMember]
-        [Column(ClientIdlumn)]
+        [Column(ClientColumn)]
         public string Client
         {
             get
             {
-                return (string)base[GalroNixEntity.ClientIdlumn];
+                return (string)base[GalroNixEntity.ClientColumn];
             }
             // Client and Sign keep null when set to null, unlike the other string columns.
             set
             {
-                base[GalroNixEntity.ClientIdlumn] = value;
+                base[GalroNixEntity.ClientColumn] = value;
             }
         }
         [DataMember]

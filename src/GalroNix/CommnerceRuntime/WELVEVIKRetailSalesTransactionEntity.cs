@@ -183,10 +183,10 @@ namespace GalroNix.CommnerceRuntime
 
                 // Example: 605 minutes gives hour 10 and minute 5, formatted "10:05". Counts of
                 // 1440 or more wrap past 24 hours into days, which are dropped.
-                int hour1 = TimeSpan.FromMinutes(trantime).Hours;
-                int second1 = TimeSpan.FromMinutes(trantime).Minutes;
+                int hours = TimeSpan.FromMinutes(trantime).Hours;
+                int minutes = TimeSpan.FromMinutes(trantime).Minutes;
 
-                string timestring = string.Format("{0}:{1:00}", hour1, second1);
+                string timestring = string.Format("{0}:{1:00}", hours, minutes);
 
                 return timestring;
 

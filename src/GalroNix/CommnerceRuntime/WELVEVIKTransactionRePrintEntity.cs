@@ -20,7 +20,7 @@ namespace GalroNix.CommnerceRuntime
         /// </summary>
         private const string IdMemberColumn = "IDMEMBER";
         private const string TransactionIdColumn = "TRANSACTIONID";
-        private const string MyValuleColumn = "MYVALUEID";
+        private const string MyValueIdColumn = "MYVALUEID";
 
         /// <summary>
         ///     Initializes a new instance of the <see cref="WELVEVIKTransactionRePrintEntity" /> class.
@@ -72,16 +72,16 @@ namespace GalroNix.CommnerceRuntime
         [Column("MYVALUEID")]
         public string MyValue
         {
-            get { return (string)this[MyValuleColumn]; }
+            get { return (string)this[MyValueIdColumn]; }
             set
             {
                 if (value == null)
                 {
-                    this[MyValuleColumn] = "";
+                    this[MyValueIdColumn] = "";
                 }
                 else
                 {
-                    this[MyValuleColumn] = value;
+                    this[MyValueIdColumn] = value;
                 }
             }
         }

@@ -47,7 +47,7 @@ namespace LanbeNex.CommerceRuntime
         /// </summary>
         private static WELVEVIKInventlocationEntity getCommerceParameters(CalculateTaxServiceRequest request)
         {
-            WELVEVIKInventlocationEntity  Inventlocation = new WELVEVIKInventlocationEntity();
+            WELVEVIKInventlocationEntity  inventLocation = new WELVEVIKInventlocationEntity();
             ThrowIf.Null(request, nameof(request));
             var queryResultSettings = QueryResultSettings.SingleRecord;
             queryResultSettings.Paging = new PagingInfo(1);
@@ -73,9 +73,9 @@ namespace LanbeNex.CommerceRuntime
                 var queryResults = databaseContext.ReadEntity<WELVEVIKInventlocationEntity>(query);
 
                 if (queryResults.Results.Count != 0)
-                    Inventlocation = queryResults.Results[0];
+                    inventLocation = queryResults.Results[0];
 
-                return Inventlocation;
+                return inventLocation;
 
             }
         }
@@ -84,21 +84,21 @@ namespace LanbeNex.CommerceRuntime
         /// Every active line gets the warehouse tax group as override and sales tax group, with a
         /// single zero-amount tax line replacing any it had.
         /// </summary>
-        private static SalesTransaction CalculateNewTax(RequestContext context, SalesTransaction transaction , WELVEVIKInventlocationEntity inventlocatioTax)
+        private static SalesTransaction CalculateNewTax(RequestContext context, SalesTransaction transaction , WELVEVIKInventlocationEntity inventLocationTax)
         {
             ThrowIf.Null(transaction, "transaction");
             decimal taxAmount = 0;
             for (int i = 0; i < transaction.ActiveSalesLines.Count; i++)
             {
                 SalesLine taxableItem = transaction.ActiveSalesLines[i];
-                taxableItem.TaxOverrideCode = inventlocatioTax.WELVEVIKDefaultSalesTaxGroupforCust;
-                taxableItem.SalesTaxGroupId = inventlocatioTax.WELVEVIKDefaultSalesTaxGroupforCust;
+                taxableItem.TaxOverrideCode = inventLocationTax.WELVEVIKDefaultSalesTaxGroupforCust;
+                taxableItem.SalesTaxGroupId = inventLocationTax.WELVEVIKDefaultSalesTaxGroupforCust;
                 taxableItem.TaxLines.Clear();
                 TaxLine taxLine = new TaxLine
                 {
                     SaleLineNumber = taxableItem.LineNumber,
                     Amount = 0.00m,
-                    TaxCode = inventlocatioTax.WELVEVIKDefaultSalesTaxGroupforCust,
+                    TaxCode = inventLocationTax.WELVEVIKDefaultSalesTaxGroupforCust,
                     IsIncludedInPrice = transaction.IsTaxIncludedInPrice,
                     IsExempt = false,
                     TransactionId = transaction.Id,
@@ -121,15 +121,15 @@ namespace LanbeNex.CommerceRuntime
         /// Same as CalculateNewTax, except the tax line carries the item's price as amount and its
         /// item tax group as tax code.
         /// </summary>
-        private static SalesTransaction CalculateTax(RequestContext context, SalesTransaction transaction, WELVEVIKInventlocationEntity inventlocatioTax)
+        private static SalesTransaction CalculateTax(RequestContext context, SalesTransaction transaction, WELVEVIKInventlocationEntity inventLocationTax)
         {
             ThrowIf.Null(transaction, "transaction");
             decimal taxAmount = 0;
             for (int i = 0; i < transaction.ActiveSalesLines.Count; i++)
             {
                 SalesLine taxableItem = transaction.ActiveSalesLines[i];
-                taxableItem.TaxOverrideCode = inventlocatioTax.WELVEVIKDefaultSalesTaxGroupforCust;
-                taxableItem.SalesTaxGroupId = inventlocatioTax.WELVEVIKDefaultSalesTaxGroupforCust;
+                taxableItem.TaxOverrideCode = inventLocationTax.WELVEVIKDefaultSalesTaxGroupforCust;
+                taxableItem.SalesTaxGroupId = inventLocationTax.WELVEVIKDefaultSalesTaxGroupforCust;
                 taxableItem.TaxLines.Clear();
                 TaxLine taxLine = new TaxLine
                 {

@@ -85,7 +85,7 @@ namespace LanbeNex.CommerceRuntime
             ThrowIf.Null(request, "request");
             Random rand = new Random();
             int recId = rand.Next(1, 999999);
-            ItemBarcode itembcd = new ItemBarcode()
+            ItemBarcode itemBarcode = new ItemBarcode()
             {
                 ItemId = request.ItemId,
                 BarcodeSetupId = request.BarcodeSetupid,
@@ -114,7 +114,7 @@ namespace LanbeNex.CommerceRuntime
                 parameters["@dataareaid"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
                 int sqlQuery = await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKCreateItemBarcodeInsert", parameters).ConfigureAwait(false);
             }
-            return new WELVEVIKCreateItemBarcodeResponse(itembcd);
+            return new WELVEVIKCreateItemBarcodeResponse(itemBarcode);
         }
 
         private async Task<Response> createBulkBarcode(WELVEVIKCreateBulkItemBarcodeRequest request)
@@ -125,19 +125,19 @@ namespace LanbeNex.CommerceRuntime
             //write to table
             using (DatabaseContext databaseContext = new DatabaseContext(request.RequestContext))
             {
-                foreach (WELVEVIKItemBarcodeEntity itembbbarcodes in request.ItemBarcodes)
+                foreach (WELVEVIKItemBarcodeEntity itemBarcode in request.ItemBarcodes)
                 {
                     ParameterSet parameters = new ParameterSet();
                     parameters["@recid"] = rand.Next(1, 999999);
-                    parameters["@barcodeSetupid"] = itembbbarcodes.barcodeSetupid;
-                    parameters["@Description"] = itembbbarcodes.barcodeSetupid;
+                    parameters["@barcodeSetupid"] = itemBarcode.barcodeSetupid;
+                    parameters["@Description"] = itemBarcode.barcodeSetupid;
                     parameters["@inventdim"] = "AllBlank";
-                    parameters["@itembarcode"] = itembbbarcodes.itemBarCode;
-                    parameters["@itemid"] = itembbbarcodes.itemId;
+                    parameters["@itembarcode"] = itemBarcode.itemBarCode;
+                    parameters["@itemid"] = itemBarcode.itemId;
                     parameters["@qty"] = 0;
                     parameters["@reatilshowitem"] = 1;
                     parameters["@retailvalriantid"] = "";
-                    parameters["@unitid"] = itembbbarcodes.unitID;
+                    parameters["@unitid"] = itemBarcode.unitID;
                     parameters["@useforinput"] = 1;
                     parameters["@useforprinting"] = 1;
                     parameters["@dataareaid"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;

@@ -167,7 +167,7 @@ namespace LanbeNex.CommerceRuntime
 
                 //Return receipt will return subtotal custom, it just same with subtotal (Foundation) 
                 case SUBTOTAL:
-                    decimal subTtotalPrice = 0;
+                    decimal subTotalPrice = 0;
                     if (request.SalesOrder.TransactionType == SalesTransactionType.Payment)
                     {
                         // Payment transactions have no item lines to sum, so the subtotal is
@@ -176,13 +176,13 @@ namespace LanbeNex.CommerceRuntime
                     } 
                     else
                     {
-                        foreach (SalesLine kai in request.SalesOrder.ActiveSalesLines)
+                        foreach (SalesLine salesLine in request.SalesOrder.ActiveSalesLines)
                         {
                             // Each line is rounded before summing, so 3 × 3333.335 adds 10000.01
                             // rather than rounding the order total once.
-                            subTtotalPrice += Math.Round(kai.Quantity * kai.Price, 2);
+                            subTotalPrice += Math.Round(salesLine.Quantity * salesLine.Price, 2);
                         }
-                        returnValue = Idr + subTtotalPrice.ToString("N", nfi);
+                        returnValue = Idr + subTotalPrice.ToString("N", nfi);
                     }
                     break;
 
@@ -240,7 +240,7 @@ namespace LanbeNex.CommerceRuntime
                     //Filter function base on value data information code (no, expired date, validate date) but search specific data no information code using TransactionId in table AX.RetailTransactionInfoCodeTrans 
                     if (request.SalesOrder.TenderLines.Count > 0 && request.SalesOrder.TenderLines[0].TenderTypeId == "9")
                     {
-                        ReasonCodeLine RScODE = new ReasonCodeLine();
+                        ReasonCodeLine reasonCodeLine = new ReasonCodeLine();
                         var queryResultSettings = QueryResultSettings.SingleRecord;
 
                         using (var databaseContext = new DatabaseContext(request.RequestContext))
@@ -256,11 +256,11 @@ namespace LanbeNex.CommerceRuntime
                             query.Parameters["@TransId"] = request.SalesOrder.Id;
                             var queryResults =  await databaseContext.ReadEntityAsync<ReasonCodeLine>(query).ConfigureAwait(false);
                             if (queryResults.Results.Count != 0)
-                                RScODE.Information = queryResults.Results[0].Information;
+                                reasonCodeLine.Information = queryResults.Results[0].Information;
 
                             // With no matching row, Information stays unset on the new
                             // ReasonCodeLine.
-                            returnValue = RScODE.Information; 
+                            returnValue = reasonCodeLine.Information; 
                         }
                     }
                     else
@@ -369,14 +369,14 @@ namespace LanbeNex.CommerceRuntime
 
                     if (request.SalesOrder.SubtotalAmount > decimal.Zero)
                     {
-                        foreach (SalesLine valuesLines1 in request.SalesOrder.SalesLines)
+                        foreach (SalesLine salesLine in request.SalesOrder.SalesLines)
                         {
-                            if (valuesLines1.IsVoided is false)
+                            if (salesLine.IsVoided is false)
                             {
                                 // DPP sums unrounded net amounts of non-voided BKP lines and
                                 // rounds only the total.
-                                if (valuesLines1.ItemTaxGroupId.Contains(commerceSetup.BKP))
-                                    DPPTotal += valuesLines1.NetAmount;
+                                if (salesLine.ItemTaxGroupId.Contains(commerceSetup.BKP))
+                                    DPPTotal += salesLine.NetAmount;
                             }
                         }
                     }
@@ -392,9 +392,9 @@ namespace LanbeNex.CommerceRuntime
                    
                     if (request.SalesOrder.SubtotalAmount > decimal.Zero)
                     {
-                        foreach (SalesLine valuesLines2 in request.SalesOrder.SalesLines)
+                        foreach (SalesLine salesLine in request.SalesOrder.SalesLines)
                         {
-                            if (valuesLines2.ItemTaxGroupId.Contains(commerceSetup.BKP))
+                            if (salesLine.ItemTaxGroupId.Contains(commerceSetup.BKP))
                                 PPNTotal = request.SalesOrder.TaxAmount;
                         }
                     }
@@ -412,13 +412,13 @@ namespace LanbeNex.CommerceRuntime
 
                     if (request.SalesOrder.SubtotalAmount > decimal.Zero)
                     {
-                        foreach (SalesLine valuesLines2 in request.SalesOrder.SalesLines)
+                        foreach (SalesLine salesLine in request.SalesOrder.SalesLines)
                         {
-                            if (valuesLines2.IsVoided is false)
+                            if (salesLine.IsVoided is false)
                             {
-                                if (valuesLines2.ItemTaxGroupId.Contains(commerceSetup.BKP))
+                                if (salesLine.ItemTaxGroupId.Contains(commerceSetup.BKP))
                                 {
-                                    afterTotalTax += valuesLines2.NetAmount;
+                                    afterTotalTax += salesLine.NetAmount;
                                     // DPPOTHER is the BKP net amount times the configured DPPOther
                                     // factor, e.g. 110000 × 11/12 gives 100000.
                                     DPPOther = afterTotalTax * commerceSetup.DPPOther;

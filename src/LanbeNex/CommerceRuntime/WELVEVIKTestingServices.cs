@@ -35,14 +35,14 @@ namespace LanbeNex.CommerceRuntime
 
 			if (reqType == typeof(WELVEVIKGetParamTestingRequest))
 			{
-				return await getParametersTestting((WELVEVIKGetParamTestingRequest)request);
+				return await getParametersTesting((WELVEVIKGetParamTestingRequest)request);
 			}
 
 			string message = string.Format(CultureInfo.InvariantCulture, "Request '{0}' is not supported.", reqType);
 			throw new NotSupportedException(message);
 		}
 
-		private async Task<Response> getParametersTestting(WELVEVIKGetParamTestingRequest request)
+		private async Task<Response> getParametersTesting(WELVEVIKGetParamTestingRequest request)
 		{
 			WELVEVIKTestingEntity myvalueSetup = new WELVEVIKTestingEntity();
 
