@@ -78,7 +78,7 @@ namespace AlnoZa.CommerceRuntime
             InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest("WELVEVIKCheckOrder", request.OrderNumber);
 
             var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
-            var results = ((InvokeMethodRealtimeResponse)response).Result;
+            var results = response.Result;
 
             orderEntity.Name = Convert.ToString(results[0]);
             orderEntity.Price = Convert.ToDecimal(results[1]);
@@ -110,7 +110,7 @@ namespace AlnoZa.CommerceRuntime
             InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest("WELVEVIKItemGrago", request.OrderNumber);
 
             var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
-            var results = ((InvokeMethodRealtimeResponse)response).Result;
+            var results = response.Result;
 
 
             orderEntity.Item = Convert.ToString(results[0]);
@@ -136,7 +136,7 @@ namespace AlnoZa.CommerceRuntime
             InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest("WELVEVIKPayOrder", request.OrderNumber);
 
             var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
-            var results = ((InvokeMethodRealtimeResponse)response).Result;
+            var results = response.Result;
 
             orderEntity.Name = Convert.ToString(results[0]);
             orderEntity.Price = Convert.ToDecimal(results[2]);

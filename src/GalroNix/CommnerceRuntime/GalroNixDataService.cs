@@ -169,7 +169,6 @@ namespace GalroNix.CommnerceRuntime
             request.SalesTransaction.ExtensionProperties.Add(commercePro);
 
             /* Menghitung ulang total transaksi */
-            SalesTransaction newSalesTrans = request.SalesTransaction;
             var calculateSalesTransactionServiceRequest = new CalculateSalesTransactionServiceRequest(request.SalesTransaction, CalculationModes.Totals);
             return new CalculateSalesTransactionServiceResponse(calculateSalesTransactionServiceRequest.Transaction);
 
@@ -240,7 +239,6 @@ namespace GalroNix.CommnerceRuntime
         private async Task<Response> CheckCustByMyvalueId(GalroNixSearchCustByMyValueIdRequest request)
         {
             ThrowIf.Null(request, "request");
-            GalroNixEntity valueEntity = new GalroNixEntity();
             string retMessage = "";
 
             InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest(
@@ -438,8 +436,7 @@ namespace GalroNix.CommnerceRuntime
                               "WELVEVIKUpdateMyvaluePoint", new[] { request.SalesOrder.Id }
                               );
 
-                            InvokeExtensionMethodRealtimeResponse responseUpdate = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequestUpdate).ConfigureAwait(false);
-                            ReadOnlyCollection<object> resultsUpdate = response.Result;
+                            await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequestUpdate).ConfigureAwait(false);
                         }
                         else
                             returnValue = "RE-PRINT RECEIPT";
@@ -665,7 +662,7 @@ namespace GalroNix.CommnerceRuntime
                                     // DPPOther is recomputed from the running sum on each BKP
                                     // line, so the final value is sum × rate. For example 100000 ×
                                     // 0.9 gives 90000.
-                                    DPPOther = DPPSum * (decimal)commerceSetup.DPPOther;
+                                    DPPOther = DPPSum * commerceSetup.DPPOther;
                                 }
                             }
                         }
@@ -673,7 +670,7 @@ namespace GalroNix.CommnerceRuntime
                     else
                     {
                         DPPSum = DPPSum + 0.0M;
-                        DPPOther = DPPSum * (decimal)commerceSetup.DPPOther;
+                        DPPOther = DPPSum * commerceSetup.DPPOther;
                     }
                     returnValue = Idr + Math.Round(DPPOther, 2).ToString("N");
                     break;
@@ -744,7 +741,7 @@ namespace GalroNix.CommnerceRuntime
                 );
 
 
-            InvokeExtensionMethodRealtimeResponse response = await anyRequest.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(true);
+            await anyRequest.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(true);
             // The method always waits five seconds after inserting the point.
             await Task.Delay(5000);
             return myValue;
@@ -1002,8 +999,7 @@ namespace GalroNix.CommnerceRuntime
               );
 
 
-            InvokeExtensionMethodRealtimeResponse response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
-            ReadOnlyCollection<object> results = response.Result;
+            await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
 
             valueEntity.AccountNum = request.AccountNum;
             valueEntity.Error = "";
@@ -1023,7 +1019,6 @@ namespace GalroNix.CommnerceRuntime
             ThrowIf.Null(request.ReferenceNo, "ReferenceNo");
             GalroNixEntity myValue = new GalroNixEntity();
             GalroNixSetupContract myvalueSetup = new GalroNixSetupContract();
-            GalroNixSetupContract myvalueTrans = new GalroNixSetupContract();
             StringWriter stringWriter = new StringWriter();
             JsonTextWriter jsonWriter = new JsonTextWriter(stringWriter);
 
@@ -1102,7 +1097,7 @@ namespace GalroNix.CommnerceRuntime
                 );
 
 
-            InvokeExtensionMethodRealtimeResponse response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(true);
+            await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(true);
             // The method always waits seven seconds after the realtime call, so every online earn
             // request takes at least that long.
             await Task.Delay(7000);
@@ -1120,7 +1115,7 @@ namespace GalroNix.CommnerceRuntime
                 parametersTrans["@ValueId"] = request.ValueID;
                 parametersTrans["@Point"] = 0;
 
-                int results = await databaseContext.ExecuteStoredProcedureNonQueryAsync(
+                await databaseContext.ExecuteStoredProcedureNonQueryAsync(
                         "[ext].KREINSERTRETAILTRANSTABLE", parametersTrans).ConfigureAwait(false);
 
                 ParameterSet parameters = new ParameterSet();
@@ -1140,7 +1135,7 @@ namespace GalroNix.CommnerceRuntime
                 parameters["@adjustedReferenceNo"] = "y";
                 parameters["@adjustmentType"] = "y";
                 parameters["@dataAreaId"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
-                int result = await databaseContext.ExecuteStoredProcedureNonQueryAsync(
+                await databaseContext.ExecuteStoredProcedureNonQueryAsync(
                         "[ext].GALRONIXTRANSINSERT", parameters).ConfigureAwait(false);
             }
 
@@ -1197,7 +1192,7 @@ namespace GalroNix.CommnerceRuntime
                 parameters["@adjustedReferenceNo"] = adjustedReferenceNo;
                 parameters["@adjustmentType"] = adjustmentType;
                 parameters["@dataAreaId"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
-                int result = await databaseContext.ExecuteStoredProcedureNonQueryAsync(
+                await databaseContext.ExecuteStoredProcedureNonQueryAsync(
                         "[ext].GALRONIXTRANSINSERT", parameters).ConfigureAwait(false);
 
                 myValue.Error = "";

@@ -186,9 +186,7 @@ namespace GalroNix.CommnerceRuntime
                 int hours = TimeSpan.FromMinutes(trantime).Hours;
                 int minutes = TimeSpan.FromMinutes(trantime).Minutes;
 
-                string timestring = string.Format("{0}:{1:00}", hours, minutes);
-
-                return timestring;
+                return string.Format("{0}:{1:00}", hours, minutes);
 
             }
             set {
@@ -199,7 +197,7 @@ namespace GalroNix.CommnerceRuntime
                 }
                 else
                 {
-                    this[TransTimeColumn] = value.Contains(":") ? (object)(int)TimeSpan.Parse(value, CultureInfo.InvariantCulture).TotalMinutes : value;
+                    this[TransTimeColumn] = value.Contains(":") ? (int)TimeSpan.Parse(value, CultureInfo.InvariantCulture).TotalMinutes : value;
                 }
             }
         }

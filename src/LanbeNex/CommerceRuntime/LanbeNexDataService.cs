@@ -76,11 +76,10 @@ namespace LanbeNex.CommerceRuntime
             ThrowIf.Null(request, "request");
             ThrowIf.Null(request.voucherIdData, "voucherIdData");
 
-            var voucherUpdateEntity = new WELVEVIKVoucherEntity();
             // Asks the head office to reset the voucher's in-use state; the result is not read and
             // the voucher id is echoed back.
             var extensionRequest = new InvokeExtensionMethodRealtimeRequest("updateIsUse", request.voucherIdData);
-            var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
+            await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
 
             return new WELVEVIKVoucherCancelDataResponse(request.voucherIdData);
         }
@@ -96,7 +95,7 @@ namespace LanbeNex.CommerceRuntime
             ThrowIf.Null(request.transactionId, "transactionId");
 
             var extensionRequest = new InvokeExtensionMethodRealtimeRequest("removeChangeBack", request.transactionId, request.lineNum, request.tenderType);
-            var response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
+            await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
 
             return new WELVEVIKVoucherRemoveChangeBackResponse(request.transactionId);
         }

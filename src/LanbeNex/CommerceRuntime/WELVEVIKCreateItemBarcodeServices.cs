@@ -92,7 +92,7 @@ namespace LanbeNex.CommerceRuntime
                 ItemBarcodeValue = request.ItemBarCode,
                 UnitId = request.UnitID,
                 Description = request.ItemBarCode,
-                RecordId = (long)recId
+                RecordId = recId
             };
 
             //write to table
@@ -112,7 +112,7 @@ namespace LanbeNex.CommerceRuntime
                 parameters["@useforinput"] = 1;
                 parameters["@useforprinting"] = 1;
                 parameters["@dataareaid"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
-                int sqlQuery = await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKCreateItemBarcodeInsert", parameters).ConfigureAwait(false);
+                await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKCreateItemBarcodeInsert", parameters).ConfigureAwait(false);
             }
             return new WELVEVIKCreateItemBarcodeResponse(itemBarcode);
         }
@@ -141,7 +141,7 @@ namespace LanbeNex.CommerceRuntime
                     parameters["@useforinput"] = 1;
                     parameters["@useforprinting"] = 1;
                     parameters["@dataareaid"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
-                    int sqlQuery = await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKCreateItemBarcodeInsert", parameters).ConfigureAwait(false);
+                    await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKCreateItemBarcodeInsert", parameters).ConfigureAwait(false);
                 }
             }
             return new WELVEVIKCreateBulkItemBarcodeResponse("Ok behasil");
@@ -215,7 +215,7 @@ namespace LanbeNex.CommerceRuntime
                 {
                     ParameterSet parameters = new ParameterSet();
                     parameters["@itembarcode"] = request.ItemBarCode;
-                    int sqlQuery = await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKDeleteItemBarcode", parameters).ConfigureAwait(false);
+                    await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKDeleteItemBarcode", parameters).ConfigureAwait(false);
                     retMessg = string.Format("delete success for item barcode {0}", request.ItemBarCode);
                 } else
                 {
@@ -258,7 +258,7 @@ namespace LanbeNex.CommerceRuntime
                     ParameterSet parameters = new ParameterSet();
                     parameters["@itembarcode"] = request.ItemBarCode;
                     parameters["@newItembarcode"] = request.NewItemBarCode;
-                    int sqlQuery = await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKUpdateItemBarcode", parameters).ConfigureAwait(false);
+                    await databaseContext.ExecuteStoredProcedureNonQueryAsync("[ext].WELVEVIKUpdateItemBarcode", parameters).ConfigureAwait(false);
                     retMessg = string.Format("update success for item barcode {0}", request.ItemBarCode);
                 }
                 else

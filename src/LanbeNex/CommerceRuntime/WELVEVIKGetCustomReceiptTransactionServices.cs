@@ -207,8 +207,7 @@ namespace LanbeNex.CommerceRuntime
                             // for the same order reads a non-zero flag and prints RE-PRINT
                             // RECEIPT.
                             var extensionRequestUpdate = new InvokeExtensionMethodRealtimeRequest("WELVEVIKUpdateMyvaluePoint", request.SalesOrder.Id);
-                            var responseUpdate = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequestUpdate).ConfigureAwait(false);
-                            ReadOnlyCollection<object> resultsUpdate = response.Result;
+                            await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequestUpdate).ConfigureAwait(false);
 
                         }
                         else

@@ -43,7 +43,7 @@ namespace LanbeNex.CommerceRuntime
     {
       ThrowIf.Null(request, "request");
       InvokeExtensionMethodRealtimeRequest extensionRequest = new InvokeExtensionMethodRealtimeRequest("WELVEVIKInsertMyvaluePoint", request.TransactionId, request.MyvalueId, 0);
-      InvokeExtensionMethodRealtimeResponse response = await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
+      await request.RequestContext.ExecuteAsync<InvokeExtensionMethodRealtimeResponse>(extensionRequest).ConfigureAwait(false);
       return new WELVEVIKTransactionRePrintInsertResponse(request.TransactionId);
     }
   }

@@ -102,7 +102,7 @@ namespace SybeVo.CommerceRuntime
         {
             get
             {
-                return this[isPurchaseColumn] == null ? (int?)null : Convert.ToInt32(this[isPurchaseColumn]);
+                return this[isPurchaseColumn] == null ? null : Convert.ToInt32(this[isPurchaseColumn]);
             }
 
             set

@@ -94,7 +94,7 @@ namespace SybeVo.CommerceRuntime
             // given.
             set
             {
-                if (value == (decimal)0)
+                if (value == decimal.Zero)
                 {
                     this[PriceColumn] = decimal.Zero;
                 }

@@ -65,11 +65,8 @@ namespace SybeVo.CommerceRuntime
         /// <returns>The response.</returns>
         public async Task<Response> getEventId(SybeVoRequest request)
         {
-            var eventregEntity = new SybeVoEntity();
-            var eventregHeaderEntity = new SybeVoHeaderEntity();
             ThrowIf.Null(request, "request");
 
-            var strEventId = new StringBuilder();
 
             string offerid = "";
             // AllRecords is used only as the starting value. When the caller sends no settings,
@@ -225,7 +222,6 @@ namespace SybeVo.CommerceRuntime
             // This entity is never filled in. The response always returns an empty transaction
             // entity.
             var eventRegistrationTransEntities = new SybeVoTransactionEntity();
-            var checkTransEntity = new SybeVoCheckTransactionEntity();
 
             Random rand = Random.Shared;
             string myValueId = "";
