@@ -1117,27 +1117,12 @@ namespace GalroNix.CommnerceRuntime
 
                 await databaseContext.ExecuteStoredProcedureNonQueryAsync(
                         "[ext].KREINSERTRETAILTRANSTABLE", parametersTrans).ConfigureAwait(false);
-
-                ParameterSet parameters = new ParameterSet();
-                // The amount is converted to Int32 before it is queued. A fractional amount is
-                // rounded half to even, and an amount beyond the Int32 range throws.
-                parameters["@amount"] = ToWholeNumber(request.Amount);
-                parameters["@exchangeRate"] = 0;
-                parameters["@outletID"] = request.OutletID;
-                parameters["@referenceNo"] = request.ReferenceNo;
-                parameters["@valueID"] = request.ValueID;
-                parameters["@accountNum"] = request.AccountNum;
-                // The client id, sign and adjustment fields are written as the literal "y" because
-                // an earn queued offline has no signature yet.
-                parameters["@clientID"] = "y";
-                parameters["@sign"] = "y";
-                parameters["@TransId"] = request.TransId;
-                parameters["@adjustedReferenceNo"] = "y";
-                parameters["@adjustmentType"] = "y";
-                parameters["@dataAreaId"] = request.RequestContext.GetChannelConfiguration().InventLocationDataAreaId;
-                await databaseContext.ExecuteStoredProcedureNonQueryAsync(
-                        "[ext].GALRONIXTRANSINSERT", parameters).ConfigureAwait(false);
             }
+
+            // The adjustment fields are written as the literal "y", like the client id and sign,
+            // because an earn queued offline has no signature yet.
+            await this.QueueMyValueTrans(request, request.TransId, request.Amount, request.OutletID, request.ReferenceNo,
+                request.ValueID, request.AccountNum, "y", "y");
 
             return myValue;
         }
