@@ -34,10 +34,10 @@ namespace LanbeNex.CommerceRuntime
         public Task<Response> Execute(Request request)
         {
             var taxRequest = (CalculateTaxServiceRequest)ThrowIf.Null(request, "request");
-            WELVEVIKInventlocationEntity inventlocation = getCommerceParameters(taxRequest);
-            SalesTransaction transaction = inventlocation.WELVEVIKIsDefaultSalesTaxGroup != 0
-                ? CalculateNewTax(taxRequest.RequestContext, taxRequest.Transaction, inventlocation)
-                : CalculateTax(taxRequest.RequestContext, taxRequest.Transaction, inventlocation);
+            WELVEVIKInventlocationEntity inventLocation = getCommerceParameters(taxRequest);
+            SalesTransaction transaction = inventLocation.WELVEVIKIsDefaultSalesTaxGroup != 0
+                ? CalculateNewTax(taxRequest.RequestContext, taxRequest.Transaction, inventLocation)
+                : CalculateTax(taxRequest.RequestContext, taxRequest.Transaction, inventLocation);
             return Task.FromResult<Response>(new CalculateTaxServiceResponse(transaction));
         }
 
